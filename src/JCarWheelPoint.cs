@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public struct JCarWheelPoint {
+	public Vector3[] vect;
+}

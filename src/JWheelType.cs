@@ -1,0 +1,6 @@
+public enum JWheelType
+{
+	Front = 1,
+	Back = 2,
+	All = 3
+}
