@@ -1,0 +1,123 @@
+using UnityEngine;
+
+/// <summary>
+/// The scene table: for each scene name, the objects, components and inspector values that the
+/// scene holds, built in code. Art is blank placeholders named by what they show.
+/// </summary>
+public static class Scenes
+{
+	public static void Register()
+	{
+		PlayerLoop.scenes["splash"] = Splash;
+		PlayerLoop.scenes["loader"] = () => { Globals(); Add<LoadStartMenu>("loader"); };
+		PlayerLoop.scenes["StartMenu"] = StartMenu;
+		PlayerLoop.scenes["teamselect"] = TeamSelect;
+		PlayerLoop.scenes["help"] = Help;
+		PlayerLoop.scenes["fullversion"] = FullVersion;
+		PlayerLoop.scenes["quickmatchfinished"] = QuickMatchFinished;
+	}
+
+	static GameObject Obj(string name)
+	{
+		return new GameObject(name);
+	}
+
+	static T Add<T>(string name) where T : Component
+	{
+		return Obj(name).AddComponent<T>();
+	}
+
+	static Texture2D Tex(string name, int width = 64, int height = 64)
+	{
+		return new Texture2D(width, height) { name = name };
+	}
+
+	static GUISkin Skin()
+	{
+		return new GUISkin { name = "500Skin2X" };
+	}
+
+	/// <summary>GameGlobals comes with the first scene and survives every later load.</summary>
+	static void Globals()
+	{
+		if (Object.FindObjectOfType(typeof(GameGlobals)) != null) return;
+		GameGlobals g = Add<GameGlobals>("GameGlobals");
+		g.gameName = "wtb14";
+		g.clip = new AudioClip { name = "music" };
+		g.smallFlagtextures = new Texture[32];
+		for (int i = 0; i < 32; i++) g.smallFlagtextures[i] = Tex("flag_" + (i + 1), 32, 22);
+	}
+
+	static void Menus()
+	{
+		Globals();
+		Add<AdsUtil>("AdsUtil");
+		Add<GameMusicONOFFScript>("Music");
+	}
+
+	static void Splash()
+	{
+		Globals();
+		JalderenAdsUtil ads = Add<JalderenAdsUtil>("JalderenAdsUtil");
+		ads.adsOverlayBackImage = Tex("ads_overlay_back");
+		Add<NotificationUtil>("NotificationUtil");
+	}
+
+	static void StartMenu()
+	{
+		Menus();
+		GameStartMenuScript menu = Add<GameStartMenuScript>("StartMenu");
+		menu.guiSkin = Skin();
+		menu.backdrop = Tex("startmenu_backdrop", 1024, 512);
+		menu.textureSettingsBack = Tex("settings_back");
+		menu.disabledTexture = Tex("disabled");
+		menu.textureInfoBack = Tex("info_back");
+		menu.counterFont = new Font { name = "counter" };
+	}
+
+	static void Store()
+	{
+		StoreGUI store = Add<StoreGUI>("StoreGUI");
+		store.storeItemBack = Tex("store_item_back");
+		store.succesfullCheckTexture = Tex("check");
+		store.lockedTexture = Tex("locked");
+		Add<NewGoogleIABEventListener>("GoogleIABEventListener");
+	}
+
+	static void TeamSelect()
+	{
+		Menus();
+		Store();
+		TeamSelectGUI select = Add<TeamSelectGUI>("TeamSelect");
+		select.guiSkin = Skin();
+		select.beginnersCupTexture = Tex("beginners_cup", 100, 300);
+		select.magnetoCupTexture = Tex("magneto_cup", 100, 300);
+		select.realCupTexture = Tex("real_cup", 100, 300);
+		select.fantasyCupTexture = Tex("fantasy_cup", 100, 300);
+	}
+
+	static void Help()
+	{
+		Globals();
+		HelpGUIScript help = Add<HelpGUIScript>("Help");
+		help.guiSkin = Skin();
+		help.backdrop = Tex("help_backdrop", 490, 330);
+	}
+
+	static void FullVersion()
+	{
+		Globals();
+		FullVersionGUIScript full = Add<FullVersionGUIScript>("FullVersion");
+		full.guiSkin = Skin();
+		full.backdrop = Tex("fullversion_backdrop", 490, 330);
+	}
+
+	static void QuickMatchFinished()
+	{
+		Globals();
+		QuickMatchFinishedScript result = Add<QuickMatchFinishedScript>("QuickMatchFinished");
+		result.guiSkin = Skin();
+		result.backdrop = Tex("result_backdrop", 490, 330);
+		result.screenOver = Tex("result_over", 450, 250);
+	}
+}
