@@ -24,7 +24,7 @@ public static class Host
 
 	/// <summary>
 	/// Commands: wait SECONDS, click NAME [N], tap X Y, touch X Y PHASE, tilt X, press BUTTON,
-	/// key K, show. Answers with the scene's name and the last OnGUI pass, one element a line.
+	/// key K, show. Input lasts one frame, and one more frame shows what it did. Answers with the scene's name and the last OnGUI pass, one element a line.
 	/// </summary>
 	public static string Run(string command)
 	{
@@ -39,13 +39,13 @@ public static class Host
 				GUIElement button = Button(name, counted ? int.Parse(w[w.Length - 1]) : 1);
 				if (button == null) { error = "no button " + name; break; }
 				Input.Click(button.rect.x + button.rect.width / 2, button.rect.y + button.rect.height / 2);
-				PlayerLoop.Frame();
+				Frames(2);
 				break;
-			case "tap": Input.Click(Number(w[1]), Number(w[2])); PlayerLoop.Frame(); break;
-			case "touch": Input.AddTouch(Number(w[1]), Number(w[2]), (TouchPhase)Enum.Parse(typeof(TouchPhase), w[3], true)); PlayerLoop.Frame(); break;
-			case "tilt": Input.acceleration = new Vector3(Number(w[1]), 0, 0); PlayerLoop.Frame(); break;
-			case "press": Input.PressButton(w[1]); PlayerLoop.Frame(); break;
-			case "key": Input.PressKey(w[1]); PlayerLoop.Frame(); break;
+			case "tap": Input.Click(Number(w[1]), Number(w[2])); Frames(2); break;
+			case "touch": Input.AddTouch(Number(w[1]), Number(w[2]), (TouchPhase)Enum.Parse(typeof(TouchPhase), w[3], true)); Frames(2); break;
+			case "tilt": Input.acceleration = new Vector3(Number(w[1]), 0, 0); Frames(2); break;
+			case "press": Input.PressButton(w[1]); Frames(2); break;
+			case "key": Input.PressKey(w[1]); Frames(2); break;
 			case "show": break;
 			default: error = "unknown command " + w[0]; break;
 		}
