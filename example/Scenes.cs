@@ -15,6 +15,7 @@ public static class Scenes
 		PlayerLoop.scenes["help"] = Help;
 		PlayerLoop.scenes["fullversion"] = FullVersion;
 		PlayerLoop.scenes["quickmatchfinished"] = QuickMatchFinished;
+		PlayerLoop.scenes["hummerfootball003"] = () => { Menus(); Store(); MatchScene.Build(Skin()); };
 	}
 
 	static GameObject Obj(string name)

@@ -34,7 +34,7 @@ public class JCar : MonoBehaviour
 	private float[] gearRatios = { -3.0f, 3.0f, 2.0f, 1.4f, 1.0f };
 	private float finalDriveRatio = 3.0f;
 	private float wheelRadius = 0.4f;
-	private float wheelBase = 2.5f;
+	private float wheelBase = 1.5f;
 	private float idleRPM = 800.0f;
 	private int laps = 3;
 

@@ -22,5 +22,34 @@ public static class Play
 	public static string Scene { get { return PlayerLoop.loadedLevelName; } }
 	public static GameGlobals Globals { get { return (GameGlobals)UnityEngine.Object.FindObjectOfType(typeof(GameGlobals)); } }
 	public static T Find<T>() where T : Component { return (T)UnityEngine.Object.FindObjectOfType(typeof(T)); }
+	/// <summary>Picks Brasil against England and taps the cup (1 beginners, 2 magneto, 3 real, 4 fantasy).</summary>
+	public static void StartMatch(int cup)
+	{
+		Boot("teamselect");
+		Wait(1);
+		Do("click CarterBut16 6");
+		Wait(1);
+		Do("click CarterBut16 14");
+		Do("click forward_but");
+		if (cup == 4) {
+			Prime31.GoogleIAB.testResponse = 0;
+			Wait(0.1f);
+			Do("click $0.99");
+			Wait(0.1f);
+			Prime31.GoogleIAB.testResponse = 6;
+		}
+		Do("click none " + cup);
+		Wait(6);
+	}
+
+	public static GameLogicControl Logic { get { return Find<GameLogicControl>(); } }
+	public static Transform Ball { get { return Find<JBallInitScript>().transform; } }
+
+	/// <summary>Resumes from the pause that follows a replay.</summary>
+	public static void ResumeIfPaused()
+	{
+		if (Globals.gGamePaused && !Logic.gMatchFinished) Do("click forward_but");
+	}
+
 	public static bool Shows(string text) { return GUI.lastPass.Any(e => e.text == text || e.texture == text || e.style == text); }
 }

@@ -13,7 +13,7 @@ namespace UnityEngine
 		public virtual string name { get { return objectName; } set { objectName = value; } }
 
 		/// <summary>As in Unity, a missing or destroyed object tests false.</summary>
-		public static implicit operator bool(Object o) { return o != null && !o.destroyed; }
+		public static implicit operator bool(Object o) { return o != null && !o.destroyed && !(o is Component && ((Component)o).gameObject.destroyed); }
 
 		public static Object FindObjectOfType(Type type) { return PlayerLoop.FindObjectOfType(type); }
 

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: rigid bodies integrated each fixed step on a ground plane at
-// y = 0, sphere colliders whose new contacts send OnCollisionEnter or OnTriggerEnter, and a simple
+// y = 0 (a body's position rests on it), sphere colliders whose new contacts send OnCollisionEnter or OnTriggerEnter, and a simple
 // impulse between two solid bodies.
 using System;
 using System.Collections.Generic;
@@ -79,10 +79,8 @@ namespace UnityEngine
 				Vector3 p = b.position + b.velocity * dt;
 				float w = b.angularVelocity.magnitude;
 				if (w > 0) b.transform.rotation = Quaternion.AngleAxis(w * dt * Mathf.Rad2Deg, b.angularVelocity) * b.transform.rotation;
-				SphereCollider own = b.GetComponent<SphereCollider>();
-				float floor = own != null && !own.isTrigger ? own.radius : 0;
-				if (p.y < floor) {
-					p.y = floor;
+				if (p.y < 0) {
+					p.y = 0;
 					if (b.velocity.y < 0) b.velocity.y = 0;
 				}
 				b.position = p;
