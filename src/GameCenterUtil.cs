@@ -12,6 +12,10 @@ public class GameCenterUtil {
 	public GameGlobals gameGlobals;
 	private bool scoreSend=false;
 	
+	private GameCenterUtil(){
+		PlayGameServices.submitScoreSucceededEvent += (leaderboardId, score) => scoreSent(true);
+	}
+	
 	
 	 
 	 public static GameCenterUtil getInstance(){

@@ -12,8 +12,9 @@ namespace UnityEngine
 	public class WWW
 	{
 		readonly Task<byte[]> request;
+		readonly string url;
 
-		public WWW(string url) { request = Fetch(url); }
+		public WWW(string url) { this.url = url; request = Fetch(url); }
 
 		static async Task<byte[]> Fetch(string url)
 		{
@@ -42,7 +43,7 @@ namespace UnityEngine
 				byte[] b = request.Result;
 				bool png = b.Length >= 24 && b[1] == 'P' && b[2] == 'N' && b[3] == 'G';
 				Texture2D t = png ? new Texture2D(BigEndian(b, 16), BigEndian(b, 20)) : new Texture2D(8, 8);
-				t.name = "www";
+				t.name = url;
 				return t;
 			}
 		}
