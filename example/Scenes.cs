@@ -16,6 +16,12 @@ public static class Scenes
 		PlayerLoop.scenes["fullversion"] = FullVersion;
 		PlayerLoop.scenes["quickmatchfinished"] = QuickMatchFinished;
 		PlayerLoop.scenes["hummerfootball003"] = () => { Menus(); Store(); MatchScene.Build(Skin()); };
+		PlayerLoop.scenes["briefing"] = Briefing;
+		PlayerLoop.scenes["table"] = Table;
+		PlayerLoop.scenes["finals_table"] = FinalsTable;
+		PlayerLoop.scenes["groupsfinishedtable"] = GroupsFinishedTable;
+		PlayerLoop.scenes["champmatchfinished"] = ChampMatchFinished;
+		PlayerLoop.scenes["championshipgamefinished"] = ChampionshipFinished;
 	}
 
 	static GameObject Obj(string name)
@@ -120,5 +126,66 @@ public static class Scenes
 		result.guiSkin = Skin();
 		result.backdrop = Tex("result_backdrop", 490, 330);
 		result.screenOver = Tex("result_over", 450, 250);
+	}
+
+	static void Briefing()
+	{
+		Globals();
+		Add<JeepCarTextureSetter>("JeepCarTextureSetter");
+		BriefingGUI briefing = Add<BriefingGUI>("Briefing");
+		briefing.guiSkin = Skin();
+		briefing.backdrop = Tex("briefing_backdrop", 490, 330);
+		briefing.screenOver = Tex("briefing_over", 450, 250);
+	}
+
+	static void Table()
+	{
+		Globals();
+		TableGUI table = Add<TableGUI>("Table");
+		table.guiSkin = Skin();
+		table.backdrop = Tex("table_backdrop", 490, 330);
+		table.screenOver = Tex("table_over", 450, 250);
+		table.textureEliminated = Tex("eliminated", 150, 40);
+	}
+
+	static void FinalsTable()
+	{
+		Globals();
+		FinalsTableGUI table = Add<FinalsTableGUI>("FinalsTable");
+		table.guiSkin = Skin();
+		table.backdrop = Tex("finals_backdrop", 490, 330);
+		table.screenOver = Tex("finals_over", 450, 250);
+	}
+
+	static void GroupsFinishedTable()
+	{
+		Globals();
+		GroupsFinishedTableGUI table = Add<GroupsFinishedTableGUI>("GroupsFinishedTable");
+		table.guiSkin = Skin();
+		table.backdrop = Tex("groups_backdrop", 490, 330);
+		table.screenOver = Tex("groups_over", 450, 250);
+		table.textureEliminated = Tex("eliminated", 150, 40);
+	}
+
+	static void ChampMatchFinished()
+	{
+		Globals();
+		ChampMatchFinishedScript result = Add<ChampMatchFinishedScript>("ChampMatchFinished");
+		result.guiSkin = Skin();
+		result.backdrop = Tex("champresult_backdrop", 490, 330);
+		result.screenOver = Tex("champresult_over", 450, 250);
+		result.textureEliminated = Tex("eliminated", 150, 40);
+	}
+
+	static void ChampionshipFinished()
+	{
+		Globals();
+		ChampionshipFinishedGame final = Add<ChampionshipFinishedGame>("ChampionshipFinished");
+		final.guiSkin = Skin();
+		final.backdrop = Tex("final_backdrop", 490, 330);
+		final.screenOver = Tex("final_over", 450, 250);
+		final.firstPlaceTexture = Tex("first_place", 200, 200);
+		final.secondPlaceTexture = Tex("second_place", 200, 200);
+		final.thirdPlaceTexture = Tex("third_place", 200, 200);
 	}
 }

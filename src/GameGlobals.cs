@@ -292,6 +292,7 @@ public class GameGlobals : MonoBehaviour {
 	}
 	public void resetALLChampData() {
 		setTeamLists();
+		setGroupMatchList();
 		gRound16MatchList = null;
 		gQuarterFinalsMatchList = null;
 		gSemiFinalsMatchList = null;
@@ -526,7 +527,8 @@ public class GameGlobals : MonoBehaviour {
 			for (int j = 0; j < gTeamList.Length; j ++) {
 				if (gTeamList[j].group == i) {
 					
-					if (group1_pts < group2_pts) {
+					// A new team challenges the weaker of the two places, by points then goal difference.
+					if (group1_pts < group2_pts || (group1_pts == group2_pts && gTeamList[top_group1_i].f - gTeamList[top_group1_i].a < gTeamList[top_group2_i].f - gTeamList[top_group2_i].a)) {
 						if (gTeamList[j].pts > group1_pts) {
 							top_group1_i = j;
 							group1_pts = gTeamList[j].pts;
@@ -724,6 +726,32 @@ public class GameGlobals : MonoBehaviour {
 			} else {
 				gFinalsMatchList[i].team2 = gSemiFinalsMatchList[(i*2)+1].team2;
 				g3rdFinalsMatchList[i].team2 = gSemiFinalsMatchList[(i*2)+1].team1;
+			}
+		}
+	}
+
+	/// <summary>
+	/// In each group the four teams play each other once over days 1-3, two matches a day.
+	/// </summary>
+	private void setGroupMatchList() {
+		int[] pairs = { 0, 1, 2, 3, 0, 2, 1, 3, 0, 3, 1, 2 };
+		gGroupMatchList = new MatchObject[48];
+		for (int group = 1; group < 9; group++) {
+			TeamObject[] groupTeams = new TeamObject[4];
+			int counter = 0;
+			for (int i = 0; i < gTeamList.Length; i++) {
+				if (gTeamList[i].group == group) {
+					groupTeams[counter] = gTeamList[i];
+					counter++;
+				}
+			}
+			for (int m = 0; m < 6; m++) {
+				int i = (group - 1) * 6 + m;
+				gGroupMatchList[i].team1 = groupTeams[pairs[m * 2]];
+				gGroupMatchList[i].team2 = groupTeams[pairs[m * 2 + 1]];
+				gGroupMatchList[i].whichGroup = group;
+				gGroupMatchList[i].whichDay = m / 2 + 1;
+				gGroupMatchList[i].status = 0;
 			}
 		}
 	}

@@ -584,7 +584,8 @@ public class GameHUD : MonoBehaviour
 			if(GUI.Button(new Rect(Screen.width-(64+14)*gameGlobals.gScreenSize, Screen.height-(64+14)*gameGlobals.gScreenSize, 64*gameGlobals.gScreenSize, 64*gameGlobals.gScreenSize), string.Empty, guiSkin.FindStyle("forward_but")))
 			{
 				
-				Application.LoadLevel("StartMenu");
+				// A championship match goes on to its result screen.
+				Application.LoadLevel(gameGlobals.gGameType == 1 ? "champmatchfinished" : "StartMenu");
 			}
 			
 				

@@ -193,6 +193,10 @@ public class GameStartMenuScript : MonoBehaviour {
 			if(GUI.Button(new Rect(Screen.width - 76 * gameGlobals.gScreenSize,Screen.height-66 * gameGlobals.gScreenSize,64 * gameGlobals.gScreenSize,64 * gameGlobals.gScreenSize),"",guiSkin.FindStyle("forward_but"))) {
 				StartCoroutine(loadAdsAndTeamSelect());	
 			}
+			if(GUI.Button(new Rect(Screen.width - 200 * gameGlobals.gScreenSize,Screen.height-58 * gameGlobals.gScreenSize,120 * gameGlobals.gScreenSize,48 * gameGlobals.gScreenSize),"CHAMPIONSHIP",guiSkin.FindStyle("rectOrangeButton"))) {
+				newChamButtonPressed = true;
+				StartCoroutine(loadAdsAndTeamSelect());
+			}
 		}else{
 			GUI.Label(new Rect(Screen.width - 86 * gameGlobals.gScreenSize,Screen.height-46 * gameGlobals.gScreenSize,100 * gameGlobals.gScreenSize,27 * gameGlobals.gScreenSize),"loading...",guiSkin.FindStyle("CarterOne16"));
 		}
@@ -241,8 +245,8 @@ public class GameStartMenuScript : MonoBehaviour {
 			
 		}
 		
-		// Type 0 is tournament, per the comment here.
-		gameGlobals.gGameType = 0;//selected type: tournament
+		// Type 1 is a new championship, type 0 a quick match.
+		gameGlobals.gGameType = newChamButtonPressed ? 1 : 0;
 		Application.LoadLevel("teamselect");
 	}
 	

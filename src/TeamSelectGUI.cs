@@ -114,7 +114,8 @@ public class TeamSelectGUI : MonoBehaviour {
 
 	/// <summary>
 	/// Records the target and flips the flag that shows the next button. No scene is loaded here;
-	/// appLoadWhichLevel is kept but the cup screen always loads hummerfootball003.
+	/// in the championship the next button loads appLoadWhichLevel, a quick match goes on to the
+	/// cup screen.
 	/// </summary>
 	private void appLoadLevel( string whichLevel )
 	{
@@ -309,7 +310,11 @@ public class TeamSelectGUI : MonoBehaviour {
 		if( isAppLoadAnotherLevel )
 		{
 			if( GUI.Button(new Rect(133*gameGlobals.gScreenSize,Screen.height-66*gameGlobals.gScreenSize,64*gameGlobals.gScreenSize,64*gameGlobals.gScreenSize),System.String.Empty,guiSkin.FindStyle("forward_but"))) {
-				isToSelectGameType = true;
+				if( gameGlobals.gGameType == 1 ) {
+					Application.LoadLevel(appLoadWhichLevel);
+				} else {
+					isToSelectGameType = true;
+				}
 
 			}
 		}
