@@ -104,15 +104,9 @@ public class MenuTests
 	[Fact]
 	public void TheFantasyCupStaysLockedAndShowsTheStorePrice()
 	{
-		Play.Boot("teamselect");
-		Play.Wait(1);
-		Play.Do("click CarterBut16 1");
-		Play.Wait(1);
-		Play.Do("click CarterBut16 2");
-		Play.Do("click forward_but");
+		Play.CupScreen();
 		Assert.True(Play.Shows("locked"));
 		Assert.Equal(3, GUI.lastPass.FindAll(e => e.style == "none").Count);
-		Play.Wait(0.1f);
 		Assert.True(Play.Shows("$0.99"));
 		Play.Do("click $0.99");
 		Assert.False(Play.Globals.gIsFantasyCupUnlocked);

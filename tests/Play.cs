@@ -22,8 +22,8 @@ public static class Play
 	public static string Scene { get { return PlayerLoop.loadedLevelName; } }
 	public static GameGlobals Globals { get { return (GameGlobals)UnityEngine.Object.FindObjectOfType(typeof(GameGlobals)); } }
 	public static T Find<T>() where T : Component { return (T)UnityEngine.Object.FindObjectOfType(typeof(T)); }
-	/// <summary>Picks Brasil against England and taps the cup (1 beginners, 2 magneto, 3 real, 4 fantasy).</summary>
-	public static void StartMatch(int cup)
+	/// <summary>Picks Brasil against England and goes on to the cup screen, its prices listed.</summary>
+	public static void CupScreen()
 	{
 		Boot("teamselect");
 		Wait(1);
@@ -31,15 +31,28 @@ public static class Play
 		Wait(1);
 		Do("click CarterBut16 14");
 		Do("click forward_but");
-		if (cup == 4) {
-			Prime31.GoogleIAB.testResponse = 0;
-			Wait(0.1f);
-			Do("click $0.99");
-			Wait(0.1f);
-			Prime31.GoogleIAB.testResponse = 6;
-		}
+		Wait(0.1f);
+	}
+
+	/// <summary>Taps the cup (1 beginners, 2 magneto, 3 real, 4 fantasy, bought first).</summary>
+	public static void StartMatch(int cup)
+	{
+		CupScreen();
+		if (cup == 4) Buy("$0.99", 0);
 		Do("click none " + cup);
 		Wait(6);
+	}
+
+	/// <summary>Taps a store button while billing answers with the response (0 paid, 7 already owned).</summary>
+	public static void Buy(string button, int response)
+	{
+		Prime31.GoogleIAB.testResponse = response;
+		try {
+			Do("click " + button);
+			Wait(0.1f);
+		} finally {
+			Prime31.GoogleIAB.testResponse = 6;
+		}
 	}
 
 	public static GameLogicControl Logic { get { return Find<GameLogicControl>(); } }

@@ -43,21 +43,13 @@ public class ServicesTests
 		Assert.Equal(4, Play.Find<StoreGUI>().purchasedStatus);
 		Assert.Equal(30, g.gSmashCount);
 
-		GoogleIAB.testResponse = 0;
-		try {
-			Play.Do("click but_buy 1");
-			Play.Wait(0.1f);
-			Assert.Equal(60, g.gSmashCount);
-			Play.Do("click but_buy 2");
-			Play.Wait(0.1f);
-			Assert.Equal(40, g.gNitroCount);
-			Play.Do("click but_buy 1");
-			Play.Wait(0.1f);
-			Assert.Equal(90, g.gSmashCount);
-			Assert.Equal(90, PlayerPrefs.GetInt("gSC", 0));
-		} finally {
-			GoogleIAB.testResponse = 6;
-		}
+		Play.Buy("but_buy 1", 0);
+		Assert.Equal(60, g.gSmashCount);
+		Play.Buy("but_buy 2", 0);
+		Assert.Equal(40, g.gNitroCount);
+		Play.Buy("but_buy 1", 0);
+		Assert.Equal(90, g.gSmashCount);
+		Assert.Equal(90, PlayerPrefs.GetInt("gSC", 0));
 		Play.Boot("StartMenu", false);
 		Assert.Equal(90, Play.Globals.gSmashCount);
 		Assert.Equal(40, Play.Globals.gNitroCount);
@@ -67,20 +59,8 @@ public class ServicesTests
 	[Fact]
 	public void AnAlreadyOwnedUnlockUnlocksTheFantasyCup()
 	{
-		Play.Boot("teamselect");
-		Play.Wait(1);
-		Play.Do("click CarterBut16 1");
-		Play.Wait(1);
-		Play.Do("click CarterBut16 2");
-		Play.Do("click forward_but");
-		Play.Wait(0.1f);
-		GoogleIAB.testResponse = 7;
-		try {
-			Play.Do("click but_buy");
-		} finally {
-			GoogleIAB.testResponse = 6;
-		}
-		Play.Wait(0.1f);
+		Play.CupScreen();
+		Play.Buy("but_buy", 7);
 		Assert.True(Play.Globals.gIsFantasyCupUnlocked);
 		Assert.Equal(4, GUI.lastPass.FindAll(e => e.style == "none").Count);
 	}

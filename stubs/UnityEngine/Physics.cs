@@ -11,7 +11,6 @@ namespace UnityEngine
 		public float mass = 1f;
 		public float drag;
 		public float angularDrag = 0.05f;
-		public bool useGravity = true;
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
 		internal Vector3 force;
@@ -71,7 +70,7 @@ namespace UnityEngine
 			}
 
 			foreach (Rigidbody b in bodies) {
-				if (b.useGravity) b.velocity += gravity * dt;
+				b.velocity += gravity * dt;
 				b.velocity += b.force / b.mass * dt;
 				b.force = Vector3.zero;
 				b.velocity *= Math.Max(0, 1 - b.drag * dt);

@@ -20,7 +20,6 @@ namespace UnityEngine
 	{
 		static readonly HashSet<string> buttons = new HashSet<string>();
 		static readonly HashSet<string> keys = new HashSet<string>();
-		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		static readonly List<Touch> touches = new List<Touch>();
 		static bool mouseDown;
 
@@ -30,7 +29,8 @@ namespace UnityEngine
 
 		public static bool GetButton(string buttonName) { return buttons.Contains(buttonName); }
 		public static bool GetKeyDown(string name) { return keys.Contains(name); }
-		public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0; }
+		/// <summary>The host gives no axis input.</summary>
+		public static float GetAxis(string axisName) { return 0; }
 		public static int touchCount { get { return touches.Count; } }
 		public static Touch GetTouch(int index) { return touches[index]; }
 		public static bool GetMouseButton(int button) { return mouseDown; }
@@ -83,8 +83,8 @@ namespace UnityEngine
 
 	public static class QualitySettings
 	{
-		public static int level;
-		public static void SetQualityLevel(int index) { level = index; }
+		/// <summary>Nothing is rendered, so the quality level changes nothing.</summary>
+		public static void SetQualityLevel(int index) { }
 	}
 
 	/// <summary>Kept in the file that the PLAYERPREFS_FILE setting names (playerprefs.txt by default), one key a line.</summary>
@@ -135,12 +135,10 @@ namespace UnityEngine
 	public static class Random
 	{
 		static System.Random rng = new System.Random(0);
-		static int currentSeed;
 
-		public static int seed { get { return currentSeed; } set { currentSeed = value; rng = new System.Random(value); } }
+		public static int seed { set { rng = new System.Random(value); } }
 		public static float value { get { return (float)rng.NextDouble(); } }
 		public static int Range(int min, int max) { return min < max ? rng.Next(min, max) : min; }
-		public static float Range(float min, float max) { return min + (max - min) * value; }
 	}
 
 	/// <summary>No asset files: each load gives a blank placeholder of the asked type named by its path.</summary>
