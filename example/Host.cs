@@ -57,7 +57,7 @@ public static class Host
 	}
 
 	/// <summary>The Nth button of the last pass whose style or text is the name.</summary>
-	public static GUIElement Button(string name, int n)
+	static GUIElement Button(string name, int n)
 	{
 		foreach (GUIElement e in GUI.lastPass)
 			if (e.kind == "button" && (e.style == name || e.text == name) && --n == 0) return e;

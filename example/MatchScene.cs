@@ -13,11 +13,6 @@ public static class MatchScene
 		return go.transform;
 	}
 
-	static Texture2D Tex(string name, int width = 64, int height = 64)
-	{
-		return new Texture2D(width, height) { name = name };
-	}
-
 	static AudioClip Clip(string name)
 	{
 		return new AudioClip { name = name };
@@ -187,25 +182,24 @@ public static class MatchScene
 
 		GameObject arrow = new GameObject("SpeedArrow");
 		GUITexture speedArrow = arrow.AddComponent<GUITexture>();
-		speedArrow.texture = Tex("speed_arrow", 48, 96);
 		mine.route.guiSpeedElement = arrow.transform;
 
 		GameHUD hud = new GameObject("GameHUD").AddComponent<GameHUD>();
 		hud.guiSkin = skin;
 		hud.myCarPlayer = mine.player;
 		hud.speedArrow = speedArrow;
-		hud.textureGamePopup = Tex("game_popup", 320, 240);
-		hud.textureHelp = Tex("help");
-		hud.textureReplay = Tex("replay");
-		hud.textureReplayAlert = Tex("replay_alert");
-		hud.textureGameBackGround = Tex("score_bar", 256, 45);
-		hud.ballIsLeft = Tex("ball_is_left", 40, 80);
-		hud.ballIsRight = Tex("ball_is_right", 40, 80);
-		hud.textureSettingsBack = Tex("settings_back");
-		hud.disabledTexture = Tex("disabled");
-		hud.textureInfoBack = Tex("info_back");
-		hud.textureSmashDisabled = Tex("smash_disabled");
-		hud.textureNitroDisabled = Tex("nitro_disabled");
+		hud.textureGamePopup = Scenes.Tex("game_popup", 320, 240);
+		hud.textureHelp = Scenes.Tex("help");
+		hud.textureReplay = Scenes.Tex("replay");
+		hud.textureReplayAlert = Scenes.Tex("replay_alert");
+		hud.textureGameBackGround = Scenes.Tex("score_bar", 256, 45);
+		hud.ballIsLeft = Scenes.Tex("ball_is_left", 40, 80);
+		hud.ballIsRight = Scenes.Tex("ball_is_right", 40, 80);
+		hud.textureSettingsBack = Scenes.Tex("settings_back");
+		hud.disabledTexture = Scenes.Tex("disabled");
+		hud.textureInfoBack = Scenes.Tex("info_back");
+		hud.textureSmashDisabled = Scenes.Tex("smash_disabled");
+		hud.textureNitroDisabled = Scenes.Tex("nitro_disabled");
 		hud.counterFont = new Font { name = "counter" };
 		new GameObject("GameHUDLog").AddComponent<GameHUDLog>();
 		new GameObject("ScoreOverlay").AddComponent<GameScoreOverlayController>().guiSkin = skin;
@@ -261,12 +255,12 @@ public static class MatchScene
 		new GameObject("GearModeNeedle").AddComponent<JDisplayGearMode>().car = mine.route;
 		SpeedoMeterHUD speedo = new GameObject("SpeedoMeterHUD").AddComponent<SpeedoMeterHUD>();
 		speedo.guiSkin = skin;
-		speedo.speedoMeterImage = Tex("speedometer_needle", 36, 36);
-		speedo.gameConsoleImage = Tex("console", 200, 120);
+		speedo.speedoMeterImage = Scenes.Tex("speedometer_needle", 36, 36);
+		speedo.gameConsoleImage = Scenes.Tex("console", 200, 120);
 		RotationMeterHUD rpm = new GameObject("RotationMeterHUD").AddComponent<RotationMeterHUD>();
 		rpm.guiSkin = skin;
-		rpm.rotationMeterImage = Tex("rotationmeter_needle", 36, 36);
-		rpm.gameConsoleImage = Tex("console", 200, 120);
+		rpm.rotationMeterImage = Scenes.Tex("rotationmeter_needle", 36, 36);
+		rpm.gameConsoleImage = Scenes.Tex("console", 200, 120);
 
 		new GameObject("Trophy").AddComponent<ObjectRotator>();
 		RotateObject flagPole = new GameObject("CornerFlag").AddComponent<RotateObject>();

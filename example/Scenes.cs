@@ -34,7 +34,7 @@ public static class Scenes
 		return Obj(name).AddComponent<T>();
 	}
 
-	static Texture2D Tex(string name, int width = 64, int height = 64)
+	public static Texture2D Tex(string name, int width = 64, int height = 64)
 	{
 		return new Texture2D(width, height) { name = name };
 	}

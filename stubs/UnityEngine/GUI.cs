@@ -36,7 +36,6 @@ namespace UnityEngine
 	public class GUIContent
 	{
 		public static GUIContent none = new GUIContent();
-		public string text = "";
 	}
 
 	/// <summary>A placeholder skin: FindStyle gives a style of that name; customStyles has entries.</summary>
@@ -94,7 +93,7 @@ namespace UnityEngine
 		public static void Label(Rect position, string text) { Add("label", position, text, null, null); }
 		public static void Label(Rect position, string text, GUIStyle style) { Add("label", position, text, style, null); }
 		public static void Label(Rect position, Texture image) { Add("label", position, "", null, image); }
-		public static void Box(Rect position, GUIContent content, GUIStyle style) { Add("box", position, content.text, style, null); }
+		public static void Box(Rect position, GUIContent content, GUIStyle style) { Add("box", position, "", style, null); }
 		public static void DrawTexture(Rect position, Texture image) { Add("texture", position, "", null, image); }
 
 		/// <summary>True in the pass whose click lies in the rectangle; the first such button takes the click.</summary>
@@ -115,7 +114,6 @@ namespace UnityEngine
 
 	public class GUITexture : Behaviour
 	{
-		public Texture texture;
 		public Rect pixelInset;
 	}
 }
