@@ -535,7 +535,7 @@ public class GameGlobals : MonoBehaviour {
 						} else if (gTeamList[j].pts == group1_pts) {
 							int temp_new_dif = gTeamList[j].f - gTeamList[j].a;
 							int temp_old_dif = gTeamList[top_group1_i].f - gTeamList[top_group1_i].a;
-							if (temp_new_dif >= temp_old_dif) {
+							if (temp_new_dif > temp_old_dif) {
 								top_group1_i = j;
 								group1_pts = gTeamList[j].pts;
 							}
@@ -547,7 +547,7 @@ public class GameGlobals : MonoBehaviour {
 						} else if (gTeamList[j].pts == group2_pts) {
 							int temp_new_dif = gTeamList[j].f - gTeamList[j].a;
 							int temp_old_dif = gTeamList[top_group2_i].f - gTeamList[top_group2_i].a;
-							if (temp_new_dif >= temp_old_dif) {
+							if (temp_new_dif > temp_old_dif) {
 								top_group2_i = j;
 								group2_pts = gTeamList[j].pts;
 							}

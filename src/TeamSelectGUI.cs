@@ -142,8 +142,8 @@ public class TeamSelectGUI : MonoBehaviour {
 	private void selectGameTypeGUI()
 	{
 		GUI.DrawTexture(new Rect(Screen.width/2 - 230*gameGlobals.gScreenSize, Screen.height/2 - 170*gameGlobals.gScreenSize, 100*gameGlobals.gScreenSize, 300*gameGlobals.gScreenSize), beginnersCupTexture);
-		GUI.DrawTexture(new Rect(Screen.width/2 - 110*gameGlobals.gScreenSize, Screen.height/2 - 170*gameGlobals.gScreenSize, 100*gameGlobals.gScreenSize, 300*gameGlobals.gScreenSize), realCupTexture);
-		GUI.DrawTexture(new Rect(Screen.width/2 + 10*gameGlobals.gScreenSize, Screen.height/2 - 170*gameGlobals.gScreenSize, 100*gameGlobals.gScreenSize, 300*gameGlobals.gScreenSize), magnetoCupTexture);
+		GUI.DrawTexture(new Rect(Screen.width/2 - 110*gameGlobals.gScreenSize, Screen.height/2 - 170*gameGlobals.gScreenSize, 100*gameGlobals.gScreenSize, 300*gameGlobals.gScreenSize), magnetoCupTexture);
+		GUI.DrawTexture(new Rect(Screen.width/2 + 10*gameGlobals.gScreenSize, Screen.height/2 - 170*gameGlobals.gScreenSize, 100*gameGlobals.gScreenSize, 300*gameGlobals.gScreenSize), realCupTexture);
 		GUI.DrawTexture(new Rect(Screen.width/2 + 130*gameGlobals.gScreenSize, Screen.height/2 - 170*gameGlobals.gScreenSize, 100*gameGlobals.gScreenSize, 300*gameGlobals.gScreenSize), fantasyCupTexture);
 
 		if( GUI.Button(new Rect(12*gameGlobals.gScreenSize, Screen.height-66*gameGlobals.gScreenSize,64*gameGlobals.gScreenSize,64*gameGlobals.gScreenSize),System.String.Empty,guiSkin.FindStyle("prev_button"))) {
@@ -164,14 +164,14 @@ public class TeamSelectGUI : MonoBehaviour {
 			}
 
 			if (GUI.Button (new Rect (Screen.width / 2 - 110 * gameGlobals.gScreenSize, Screen.height / 2 - 170 * gameGlobals.gScreenSize, 100 * gameGlobals.gScreenSize, 300 * gameGlobals.gScreenSize), System.String.Empty, guiSkin.FindStyle ("none")) && !isLevelLoading) {
-				gameGlobals.gQuickMatchType = 1; // real
+				gameGlobals.gQuickMatchType = 1; // magneto
 				gameGlobals.gIsToKeepBallInFront = true;
 				loadGameScene();
 			}
 
 
 			if (GUI.Button (new Rect (Screen.width / 2 + 10 * gameGlobals.gScreenSize, Screen.height / 2 - 170 * gameGlobals.gScreenSize, 100 * gameGlobals.gScreenSize, 300 * gameGlobals.gScreenSize), System.String.Empty, guiSkin.FindStyle ("none")) && !isLevelLoading) {
-				gameGlobals.gQuickMatchType = 2; // magneto
+				gameGlobals.gQuickMatchType = 2; // real
 				gameGlobals.gIsToKeepBallInFront = false;
 				loadGameScene();
 			}
@@ -344,6 +344,8 @@ public class TeamSelectGUI : MonoBehaviour {
 				chooseMyTeamOrOpponentTeam = "your team";
 
 				gameGlobals.resetALLChampData();
+				gameGlobals.gQuickMatchType = 0; // beginners
+				gameGlobals.gIsToKeepBallInFront = true;
 
 				gameGlobals.gMyPreviousChampTeamId = gameGlobals.gMyTeamId;
 

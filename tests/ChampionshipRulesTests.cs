@@ -77,27 +77,28 @@ public class ChampionshipRulesTests
 		Assert.True(System.Array.Exists(g.gRound16MatchList, m => m.team1.id == 5 && m.team2.id == r16 || m.team2.id == 5 && m.team1.id == r16));
 	}
 
-	[Fact]
-	public void TheTopTwoOfEachGroupByPointsThenGoalDifferenceGoThrough()
+	[Theory]
+	// Brasil, England, Spain and Switzerland all on 4 points, goal differences 0, 3, 1 and -4
+	[InlineData(new[] { 4, 4, 4, 4 }, new[] { 4, 6, 5, 1 }, new[] { 4, 3, 4, 5 }, 13, 28, 5)]
+	// a full tie: England and Spain both on 4 points and +1, England listed (and ranked) first
+	[InlineData(new[] { 6, 4, 4, 3 }, new[] { 4, 3, 3, 1 }, new[] { 2, 2, 2, 5 }, 5, 13, 28)]
+	public void TheTopTwoOfEachGroupByPointsThenGoalDifferenceGoThrough(int[] pts, int[] goalsFor, int[] goalsAgainst, int first, int second, int out1)
 	{
 		GameGlobals g = Fresh();
 		g.gGameDay = 3;
 		for (int i = 0; i < g.gGroupMatchList.Length; i++) g.gGroupMatchList[i].status = 1;
-		// group 8: Brasil, England, Spain and Switzerland all on 4 points, goal differences 0, 3, 1 and -4
 		int[] ids = { 5, 13, 28, 29 };
-		int[] goalsFor = { 4, 6, 5, 1 };
-		int[] goalsAgainst = { 4, 3, 4, 5 };
 		for (int k = 0; k < 4; k++) {
-			g.gTeamList[ids[k]].pts = 4;
+			g.gTeamList[ids[k]].pts = pts[k];
 			g.gTeamList[ids[k]].f = goalsFor[k];
 			g.gTeamList[ids[k]].a = goalsAgainst[k];
 		}
 		g.calculateALLMatchScores();
-		Assert.True(Has(g.gRound16MatchList, 13));
-		Assert.True(Has(g.gRound16MatchList, 28));
-		Assert.False(Has(g.gRound16MatchList, 5));
+		Assert.True(Has(g.gRound16MatchList, first));
+		Assert.True(Has(g.gRound16MatchList, second));
+		Assert.False(Has(g.gRound16MatchList, out1));
 		Assert.False(Has(g.gRound16MatchList, 29));
-		Assert.True(g.amIEliminated());
+		Assert.Equal(out1 == 5, g.amIEliminated());
 	}
 
 	[Theory]

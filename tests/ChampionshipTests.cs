@@ -94,6 +94,20 @@ public class ChampionshipTests
 	}
 
 	[Fact]
+	public void AChampionshipMatchKeepsTheBallInFrontAndCountsPossession()
+	{
+		GameGlobals g = StartChampionship();
+		Play.Do("click playmatchspacebar");
+		Play.Wait(5);
+		Assert.True(Play.Shows("but_shoot"));
+		for (int s = 0; s < 60 && g.myMatchPosessionScore == 0; s++) {
+			Play.Wait(1);
+			Play.ResumeIfPaused();
+		}
+		Assert.True(g.myMatchPosessionScore > 0);
+	}
+
+	[Fact]
 	public void LosingEveryGroupMatchEliminatesAndGoesBackToTheMenu()
 	{
 		GameGlobals g = StartChampionship();

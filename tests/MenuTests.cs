@@ -1,3 +1,4 @@
+using System.Linq;
 using Prime31;
 using UnityEngine;
 using Xunit;
@@ -106,7 +107,8 @@ public class MenuTests
 	{
 		Play.CupScreen();
 		Assert.True(Play.Shows("locked"));
-		Assert.Equal(3, GUI.lastPass.FindAll(e => e.style == "none").Count);
+		// the picture over each cup button, in the order that StartMatch's cups 1-3 start
+		Assert.Equal(new[] { "beginners_cup", "magneto_cup", "real_cup" }, GUI.lastPass.FindAll(e => e.style == "none").Select(b => GUI.lastPass.Find(t => t.kind == "texture" && t.rect.Equals(b.rect)).texture));
 		Assert.True(Play.Shows("$0.99"));
 		Play.Do("click $0.99");
 		Assert.False(Play.Globals.gIsFantasyCupUnlocked);
