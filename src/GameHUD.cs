@@ -544,6 +544,11 @@ public class GameHUD : MonoBehaviour
 				pauseGame();
 			}			
 			
+			// Switches between the chase camera and the cockpit view.
+			if(gameGlobals.gGamePaused == false && GUI.Button(new Rect(Screen.width-(2*64+16)*gameGlobals.gScreenSize, 12, 64*gameGlobals.gScreenSize, 64*gameGlobals.gScreenSize), string.Empty, guiSkin.FindStyle("camera_but")))
+			{
+				jCarCameraController.changeCamera();
+			}
 		}
 		else
 		{

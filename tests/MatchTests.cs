@@ -159,4 +159,31 @@ public class MatchTests
 		Assert.Equal(0, ball.position.x, 1);
 		Assert.Equal(0, ball.position.z, 1);
 	}
+
+	[Fact]
+	public void TheCameraButtonSwitchesToTheCockpitViewAndBack()
+	{
+		Play.Boot("hummerfootball003");
+		Play.Wait(3.2f);
+		Transform camera = Play.Find<JCarCameraController>().transform;
+		Play.Do("click camera_but");
+		Assert.True(Vector3.Distance(camera.position, Play.Logic.myJeep.position) < 1, "cockpit at " + camera.position);
+		Play.Do("click camera_but");
+		Play.Wait(0.5f);
+		Assert.True(Vector3.Distance(camera.position, Play.Logic.myJeep.position) > 5, "chase at " + camera.position);
+	}
+
+	[Fact]
+	public void EverySingleThrottleTouchSetsTheThrottleOnFramesWithAndWithoutAPhysicsStep()
+	{
+		Play.Boot("hummerfootball003");
+		Play.Wait(3.2f);
+		Transform slider = Play.Logic.myJeep.GetComponent<JRouteCar>().guiSpeedElement;
+		// 7 frames a round against 6 frames for 5 steps, so the touch falls on each frame of the cycle
+		for (int i = 0; i < 6; i++) {
+			Play.Do("touch 50 " + (100 + 20 * i) + " Moved");
+			Assert.Equal((100 + 20 * i) / 640f, slider.position.y, 4);
+			Play.Wait(5 / 60f);
+		}
+	}
 }

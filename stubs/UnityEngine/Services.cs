@@ -21,6 +21,9 @@ namespace UnityEngine
 		static readonly HashSet<string> buttons = new HashSet<string>();
 		static readonly HashSet<string> keys = new HashSet<string>();
 		static readonly List<Touch> touches = new List<Touch>();
+		/// <summary>Touches since the last physics step, which FixedUpdate reads once even on a frame without a step.</summary>
+		internal static readonly List<Touch> stepTouches = new List<Touch>();
+		internal static bool inFixedStep;
 		static bool mouseDown;
 
 		/// <summary>Device tilt in g; it stays until the host sets another.</summary>
@@ -31,13 +34,17 @@ namespace UnityEngine
 		public static bool GetKeyDown(string name) { return keys.Contains(name); }
 		/// <summary>The host gives no axis input.</summary>
 		public static float GetAxis(string axisName) { return 0; }
-		public static int touchCount { get { return touches.Count; } }
-		public static Touch GetTouch(int index) { return touches[index]; }
+		public static int touchCount { get { return (inFixedStep ? stepTouches : touches).Count; } }
+		public static Touch GetTouch(int index) { return (inFixedStep ? stepTouches : touches)[index]; }
 		public static bool GetMouseButton(int button) { return mouseDown; }
 
 		public static void PressButton(string buttonName) { buttons.Add(buttonName); }
 		public static void PressKey(string name) { keys.Add(name); }
-		public static void AddTouch(float x, float y, TouchPhase phase) { touches.Add(new Touch { position = new Vector2(x, y), phase = phase }); }
+		public static void AddTouch(float x, float y, TouchPhase phase)
+		{
+			touches.Add(new Touch { position = new Vector2(x, y), phase = phase });
+			stepTouches.Add(touches[touches.Count - 1]);
+		}
 		/// <summary>A click at a GUI point (origin top left) for the coming frame's OnGUI.</summary>
 		public static void Click(float x, float y)
 		{
