@@ -24,7 +24,8 @@ public static class Host
 
 	/// <summary>
 	/// Commands: wait SECONDS, click NAME [N], tap X Y, touch X Y PHASE, tilt X, press BUTTON,
-	/// key K, show. Input lasts one frame, and one more frame shows what it did. Answers with the scene's name and the last OnGUI pass, one element a line.
+	/// key K, show. Input lasts one frame, and one more frame shows what it did. Answers with the
+	/// scene's name and the last OnGUI pass, one element a line.
 	/// </summary>
 	public static string Run(string command)
 	{
@@ -33,10 +34,10 @@ public static class Host
 		switch (w[0]) {
 			case "wait": Frames((int)Math.Round(Number(w[1]) * 60)); break;
 			case "click":
-				int n;
+				int n = 1;
 				bool counted = w.Length > 2 && int.TryParse(w[w.Length - 1], out n);
 				string name = string.Join(" ", w, 1, w.Length - (counted ? 2 : 1));
-				GUIElement button = Button(name, counted ? int.Parse(w[w.Length - 1]) : 1);
+				GUIElement button = Button(name, counted ? n : 1);
 				if (button == null) { error = "no button " + name; break; }
 				Input.Click(button.rect.x + button.rect.width / 2, button.rect.y + button.rect.height / 2);
 				Frames(2);

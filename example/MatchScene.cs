@@ -44,7 +44,6 @@ public static class MatchScene
 		public GameObject go;
 		public JRouteCar route;
 		public JCarPlayer player;
-		public JCarBallFrontKeeper keeper;
 	}
 
 	static Car MakeCar(string name, bool myTeam, bool mine, int position, Rigidbody ball, float x)
@@ -72,9 +71,9 @@ public static class MatchScene
 		car.player.ortaNokta = Point(name + "_ortaNokta", 0, 0, 0);
 		car.player.myKaleKorner1 = Point(name + "_korner1", 50 * side, 0, -6);
 		car.player.myKaleKorner2 = Point(name + "_korner2", 50 * side, 0, 6);
-		car.keeper = car.go.AddComponent<JCarBallFrontKeeper>();
-		car.keeper.ball = ball;
-		car.keeper.isMyTeam = myTeam;
+		JCarBallFrontKeeper keeper = car.go.AddComponent<JCarBallFrontKeeper>();
+		keeper.ball = ball;
+		keeper.isMyTeam = myTeam;
 		JFlipBackAndStartPosControl flip = car.go.AddComponent<JFlipBackAndStartPosControl>();
 		flip.autoFlip = !mine;
 		flip.amIOpponent = !myTeam;
@@ -112,7 +111,6 @@ public static class MatchScene
 	{
 		// the ball, with its mesh as the first child as GameReplayController expects
 		GameObject ballObject = new GameObject("ball");
-		ballObject.transform.position = Vector3.zero;
 		Rigidbody ball = ballObject.AddComponent<Rigidbody>();
 		ball.mass = 0.5f;
 		ball.drag = 2;

@@ -24,14 +24,9 @@ public static class Scenes
 		PlayerLoop.scenes["championshipgamefinished"] = ChampionshipFinished;
 	}
 
-	static GameObject Obj(string name)
-	{
-		return new GameObject(name);
-	}
-
 	static T Add<T>(string name) where T : Component
 	{
-		return Obj(name).AddComponent<T>();
+		return new GameObject(name).AddComponent<T>();
 	}
 
 	public static Texture2D Tex(string name, int width = 64, int height = 64)

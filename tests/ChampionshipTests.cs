@@ -21,7 +21,7 @@ public class ChampionshipTests
 				scoresSet = true;
 			}
 			if (g.isGoldenGoalPlaying && logic.gameStatus == GameLogicControl.GAME_RUNNING && !logic.isGoalScored)
-				Play.Ball.GetComponent<Rigidbody>().position = new Vector3(-52, 0, 0);
+				Play.Body(Play.Ball).position = new Vector3(-52, 0, 0);
 		}
 		Assert.True(logic.gMatchFinished);
 		Play.Do("click forward_but");

@@ -4,15 +4,6 @@ using Xunit;
 
 public class DrivingAndHudTests
 {
-	static Rigidbody Body(Transform t) { return t.GetComponent<Rigidbody>(); }
-
-	static Transform StartRunning()
-	{
-		Play.Boot("hummerfootball003");
-		Play.Wait(3.2f);
-		return Play.Logic.myJeep;
-	}
-
 	[Fact]
 	public void CarsParkForTheCountdownThenMyCarSteersByTiltAndReversesFromTheTouchStrip()
 	{
@@ -22,7 +13,7 @@ public class DrivingAndHudTests
 		Play.Wait(2.5f);
 		Assert.Equal(8, mine.position.x, 1);
 		Assert.False(car.MotorRunning);
-		Body(Play.Ball).position = new Vector3(0, 0, 25);
+		Play.Body(Play.Ball).position = new Vector3(0, 0, 25);
 		Play.Wait(3);
 		Assert.True(mine.position.x < 0, "drove forward " + mine.position);
 		Assert.True(car.CurrentGear >= 2, "shifted to " + car.CurrentGear);
@@ -36,20 +27,20 @@ public class DrivingAndHudTests
 
 		for (int i = 0; i < 150; i++) Play.Do("touch 50 40 Moved");
 		Assert.Equal(0, car.CurrentGear);
-		Assert.True(mine.InverseTransformDirection(Body(mine).velocity).z < -1, "backing up");
+		Assert.True(mine.InverseTransformDirection(Play.Body(mine).velocity).z < -1, "backing up");
 	}
 
 	[Fact]
 	public void AStuckComputerCarEscapesAndAFlippedCarRightsItself()
 	{
-		Transform mine = StartRunning();
+		Transform mine = Play.StartRunning();
 		Transform keeper = Play.Logic.opp3;
 		JCarPlayer player = keeper.GetComponent<JCarPlayer>();
 		Vector3 spot = new Vector3(-45, 0, 20);
 		bool wasStuck = false;
 		for (int i = 0; i < 360; i++) {
 			keeper.position = spot;
-			Body(keeper).velocity = Vector3.zero;
+			Play.Body(keeper).velocity = Vector3.zero;
 			Host.Frames(1);
 			wasStuck |= player.isStuck;
 		}
@@ -78,7 +69,7 @@ public class DrivingAndHudTests
 		Play.Globals.gIsToKeepBallInFront = true;
 		Play.Wait(3.2f);
 		Transform mine = Play.Logic.myJeep;
-		Body(Play.Ball).position = mine.position + mine.forward * 2.3f;
+		Play.Body(Play.Ball).position = mine.position + mine.forward * 2.3f;
 		Play.Wait(0.2f);
 		Assert.True(mine.GetComponent<JCarBallFrontKeeper>().isBallMine);
 		Play.Do("click but_shoot");
@@ -94,7 +85,7 @@ public class DrivingAndHudTests
 		g.gIsToKeepBallInFront = true;
 		Play.Wait(3.2f);
 		Transform mine = Play.Logic.myJeep, opp = Play.Logic.opp3;
-		Body(Play.Ball).position = new Vector3(0, 0, 25);
+		Play.Body(Play.Ball).position = new Vector3(0, 0, 25);
 		opp.position = mine.position + mine.forward * 3.2f;
 		Play.Do("click but_shoot");
 		Assert.True(g.gCollisionScore >= 510, "kick scored " + g.gCollisionScore);
@@ -103,8 +94,8 @@ public class DrivingAndHudTests
 		Play.Wait(2);
 		long before = g.gCollisionScore;
 		opp.position = mine.position + mine.forward * 3.5f;
-		Body(opp).velocity = Vector3.zero;
-		Body(mine).velocity = mine.forward * 10;
+		Play.Body(opp).velocity = Vector3.zero;
+		Play.Body(mine).velocity = mine.forward * 10;
 		Play.Wait(0.1f);
 		Assert.True(g.gCollisionScore - before >= 8100, "front hit scored " + (g.gCollisionScore - before));
 	}
@@ -143,7 +134,7 @@ public class DrivingAndHudTests
 	[Fact]
 	public void PauseHidesTheBannerAndOffersResumeSettingsInfoAndExit()
 	{
-		StartRunning();
+		Play.StartRunning();
 		Assert.True(AdMobAndroid.bannerVisible);
 		Play.Do("click yuvarlakpause");
 		Assert.Equal(0, Time.timeScale);

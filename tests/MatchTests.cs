@@ -3,8 +3,6 @@ using Xunit;
 
 public class MatchTests
 {
-	static Rigidbody Body(Transform t) { return t.GetComponent<Rigidbody>(); }
-
 	[Fact]
 	public void ABeginnersCupMatchPlaysToTheResultPanelAndBackToTheMenu()
 	{
@@ -91,7 +89,7 @@ public class MatchTests
 		if (golden) {
 			Assert.True(Play.Shows("Golden Goal"));
 			Play.Wait(4);
-			Body(Play.Ball).position = new Vector3(-53, 0, 0);
+			Play.Body(Play.Ball).position = new Vector3(-53, 0, 0);
 			for (int s = 0; s < 40 && logic.gameStatus != GameLogicControl.GAME_FINISHED; s++) {
 				Play.Wait(1);
 				Play.ResumeIfPaused();
@@ -108,7 +106,7 @@ public class MatchTests
 		GameGlobals g = Play.Globals;
 		GameLogicControl logic = Play.Logic;
 		Play.Wait(3.2f);
-		Body(Play.Ball).position = new Vector3(52, 0, 0);
+		Play.Body(Play.Ball).position = new Vector3(52, 0, 0);
 		Play.Wait(0.1f);
 		Assert.Equal(1, g.opponentMatchGoalScore);
 		Assert.True(logic.isOppTeamScoredGoal);
@@ -120,7 +118,7 @@ public class MatchTests
 		for (int i = 0; i < 40 && Time.timeScale == 0; i++) Play.Wait(1);
 		Play.ResumeIfPaused();
 		Play.Wait(2);
-		Body(Play.Ball).position = new Vector3(-52, 0, 0);
+		Play.Body(Play.Ball).position = new Vector3(-52, 0, 0);
 		Play.Wait(0.1f);
 		Assert.Equal(1, g.myMatchGoalScore);
 		Assert.True(logic.isMyTeamScoredGoal);
@@ -131,7 +129,7 @@ public class MatchTests
 	public void TheBallBouncesOffTheLinesIsPushedFromWallsAndCornersAndComesBackAfterThreeSecondsOut()
 	{
 		Play.Boot("hummerfootball003");
-		Rigidbody ball = Body(Play.Ball);
+		Rigidbody ball = Play.Body(Play.Ball);
 		ball.position = new Vector3(10, 0, 29);
 		ball.velocity = new Vector3(0, 0, 10);
 		Play.Wait(0.5f);
@@ -163,8 +161,7 @@ public class MatchTests
 	[Fact]
 	public void TheCameraButtonSwitchesToTheCockpitViewAndBack()
 	{
-		Play.Boot("hummerfootball003");
-		Play.Wait(3.2f);
+		Play.StartRunning();
 		Transform camera = Play.Find<JCarCameraController>().transform;
 		Play.Do("click camera_but");
 		Assert.True(Vector3.Distance(camera.position, Play.Logic.myJeep.position) < 1, "cockpit at " + camera.position);
@@ -176,9 +173,7 @@ public class MatchTests
 	[Fact]
 	public void EverySingleThrottleTouchSetsTheThrottleOnFramesWithAndWithoutAPhysicsStep()
 	{
-		Play.Boot("hummerfootball003");
-		Play.Wait(3.2f);
-		Transform slider = Play.Logic.myJeep.GetComponent<JRouteCar>().guiSpeedElement;
+		Transform slider = Play.StartRunning().GetComponent<JRouteCar>().guiSpeedElement;
 		// 7 frames a round against 6 frames for 5 steps, so the touch falls on each frame of the cycle
 		for (int i = 0; i < 6; i++) {
 			Play.Do("touch 50 " + (100 + 20 * i) + " Moved");

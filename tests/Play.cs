@@ -57,6 +57,15 @@ public static class Play
 
 	public static GameLogicControl Logic { get { return Find<GameLogicControl>(); } }
 	public static Transform Ball { get { return Find<JBallInitScript>().transform; } }
+	public static Rigidbody Body(Transform t) { return t.GetComponent<Rigidbody>(); }
+
+	/// <summary>Starts the match scene and waits out the countdown; answers my car.</summary>
+	public static Transform StartRunning()
+	{
+		Boot("hummerfootball003");
+		Wait(3.2f);
+		return Logic.myJeep;
+	}
 
 	/// <summary>Resumes from the pause that follows a replay.</summary>
 	public static void ResumeIfPaused()

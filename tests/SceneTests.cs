@@ -9,7 +9,7 @@ public class SceneTests
 		Play.Boot("hummerfootball003");
 		Play.Wait(3.2f);
 		GameReplayController replay = Play.Find<GameReplayController>();
-		Play.Ball.GetComponent<Rigidbody>().position = new Vector3(-52, 0, 0);
+		Play.Body(Play.Ball).position = new Vector3(-52, 0, 0);
 		Play.Wait(3.5f);
 		Assert.Equal(GameReplayController.REPLAY_STATUS_PREVIOUSREPLAY, replay.previousReplayStatus);
 		Assert.Equal(0, Time.timeScale);

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: rigid bodies integrated each fixed step on a ground plane at
-// y = 0 (a body's position rests on it), sphere colliders whose new contacts send OnCollisionEnter or OnTriggerEnter, and a simple
-// impulse between two solid bodies.
+// y = 0 (a body's position rests on it), sphere colliders whose new contacts send OnCollisionEnter
+// or OnTriggerEnter, and a simple impulse between two solid bodies.
 using System;
 using System.Collections.Generic;
 
