@@ -527,8 +527,10 @@ public class GameGlobals : MonoBehaviour {
 			for (int j = 0; j < gTeamList.Length; j ++) {
 				if (gTeamList[j].group == i) {
 					
-					// A new team challenges the weaker of the two places, by points then goal difference.
-					if (group1_pts < group2_pts || (group1_pts == group2_pts && gTeamList[top_group1_i].f - gTeamList[top_group1_i].a < gTeamList[top_group2_i].f - gTeamList[top_group2_i].a)) {
+					// A new team challenges the weaker of the two places, by points, then goal difference, then the team listed later.
+					int dif1 = top_group1_i < 0 ? 0 : gTeamList[top_group1_i].f - gTeamList[top_group1_i].a;
+					int dif2 = top_group2_i < 0 ? 0 : gTeamList[top_group2_i].f - gTeamList[top_group2_i].a;
+					if (group1_pts < group2_pts || (group1_pts == group2_pts && (dif1 < dif2 || dif1 == dif2 && top_group1_i > top_group2_i))) {
 						if (gTeamList[j].pts > group1_pts) {
 							top_group1_i = j;
 							group1_pts = gTeamList[j].pts;

@@ -79,10 +79,12 @@ public class ChampionshipRulesTests
 
 	[Theory]
 	// Brasil, England, Spain and Switzerland all on 4 points, goal differences 0, 3, 1 and -4
-	[InlineData(new[] { 4, 4, 4, 4 }, new[] { 4, 6, 5, 1 }, new[] { 4, 3, 4, 5 }, 13, 28, 5)]
+	[InlineData(new[] { 4, 4, 4, 4 }, new[] { 4, 6, 5, 1 }, new[] { 4, 3, 4, 5 }, 13, 28, 5, 29)]
 	// a full tie: England and Spain both on 4 points and +1, England listed (and ranked) first
-	[InlineData(new[] { 6, 4, 4, 3 }, new[] { 4, 3, 3, 1 }, new[] { 2, 2, 2, 5 }, 5, 13, 28)]
-	public void TheTopTwoOfEachGroupByPointsThenGoalDifferenceGoThrough(int[] pts, int[] goalsFor, int[] goalsAgainst, int first, int second, int out1)
+	[InlineData(new[] { 6, 4, 4, 3 }, new[] { 4, 3, 3, 1 }, new[] { 2, 2, 2, 5 }, 5, 13, 28, 29)]
+	// the same full tie, with Spain holding the first place when Switzerland comes on 9 points
+	[InlineData(new[] { 0, 4, 4, 9 }, new[] { 1, 3, 3, 6 }, new[] { 6, 2, 2, 1 }, 29, 13, 28, 5)]
+	public void TheTopTwoOfEachGroupByPointsThenGoalDifferenceGoThrough(int[] pts, int[] goalsFor, int[] goalsAgainst, int first, int second, int out1, int out2)
 	{
 		GameGlobals g = Fresh();
 		g.gGameDay = 3;
@@ -97,8 +99,8 @@ public class ChampionshipRulesTests
 		Assert.True(Has(g.gRound16MatchList, first));
 		Assert.True(Has(g.gRound16MatchList, second));
 		Assert.False(Has(g.gRound16MatchList, out1));
-		Assert.False(Has(g.gRound16MatchList, 29));
-		Assert.Equal(out1 == 5, g.amIEliminated());
+		Assert.False(Has(g.gRound16MatchList, out2));
+		Assert.Equal(out1 == 5 || out2 == 5, g.amIEliminated());
 	}
 
 	[Theory]
