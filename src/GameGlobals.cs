@@ -528,9 +528,9 @@ public class GameGlobals : MonoBehaviour {
 				if (gTeamList[j].group == i) {
 					
 					// A new team challenges the weaker of the two places, by points, then goal difference, then the team listed later.
-					int dif1 = top_group1_i < 0 ? 0 : gTeamList[top_group1_i].f - gTeamList[top_group1_i].a;
-					int dif2 = top_group2_i < 0 ? 0 : gTeamList[top_group2_i].f - gTeamList[top_group2_i].a;
-					if (group1_pts < group2_pts || (group1_pts == group2_pts && (dif1 < dif2 || dif1 == dif2 && top_group1_i > top_group2_i))) {
+					int group1_dif = top_group1_i < 0 ? 0 : gTeamList[top_group1_i].f - gTeamList[top_group1_i].a;
+					int group2_dif = top_group2_i < 0 ? 0 : gTeamList[top_group2_i].f - gTeamList[top_group2_i].a;
+					if (group1_pts < group2_pts || (group1_pts == group2_pts && (group1_dif < group2_dif || group1_dif == group2_dif && top_group1_i > top_group2_i))) {
 						if (gTeamList[j].pts > group1_pts) {
 							top_group1_i = j;
 							group1_pts = gTeamList[j].pts;
