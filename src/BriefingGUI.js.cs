@@ -92,8 +92,8 @@ public class BriefingGUI : MonoBehaviour
             
         }
         
-        // The Jump button also starts the match, checked every OnGUI pass while held.
-        if (GUI.Button(new Rect(180, 265, 130, 50), string.Empty, guiSkin.FindStyle("playmatchspacebar")) || Input.GetButton("Jump")) {
+        // Pressing the Jump button also starts the match.
+        if (GUI.Button(new Rect(180, 265, 130, 50), string.Empty, guiSkin.FindStyle("playmatchspacebar")) || Input.GetButtonDown("Jump")) {
             Application.LoadLevel("hummerfootball003");
         }
         

@@ -144,9 +144,8 @@ public class ChampMatchFinishedScript : MonoBehaviour {
 		if(GUI.Button(new Rect ( 350f, 265f, 130,50), string.Empty,guiSkin.FindStyle("menu"))) {
 			Application.LoadLevel("StartMenu");
 		}	
-		// Holding the Jump button counts as a press in every frame, so this can trigger the scene
-		// change without a click.
-		if (GUI.Button(new Rect (185f, 265f,130,50), string.Empty,guiSkin.FindStyle("continue"))  || Input.GetButton("Jump")) {
+		// Pressing the Jump button also goes on; one held from the match does not.
+		if (GUI.Button(new Rect (185f, 265f,130,50), string.Empty,guiSkin.FindStyle("continue"))  || Input.GetButtonDown("Jump")) {
 			// Day 3 goes to the group summary before any elimination check; day 8 always goes to
 			// the final screen, day 7 only when still in.
 			if (gameGlobals.gGameDay == 3 ) {

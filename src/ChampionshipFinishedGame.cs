@@ -72,7 +72,7 @@ public class ChampionshipFinishedGame : MonoBehaviour {
 			Application.OpenURL("http://www.studio.example/");			
 		}
 		
-		if (GUI.Button(new Rect ( 15f, 265f, 130,50), string.Empty,guiSkin.FindStyle("continue")) || Input.GetButton("Jump")) {
+		if (GUI.Button(new Rect ( 15f, 265f, 130,50), string.Empty,guiSkin.FindStyle("continue")) || Input.GetButtonDown("Jump")) {
 			// Clears the tournament state before leaving, so the next visit to the menu starts a
 			// fresh championship.
 			gameGlobals.gChampGameContinue=false;

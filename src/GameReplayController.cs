@@ -105,28 +105,28 @@ public class GameReplayController : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(Input.GetButton("replay")){
+		if(Input.GetButtonDown("replay")){
 			setReplayCameraPosition(1);
 			replayPreviousRecord(false);
 		}
 		
 		
-		if(Input.GetButton("replayBut1")){
+		if(Input.GetButtonDown("replayBut1")){
 			setReplayCameraPosition(1);
 			replayPreviousRecord(false);
 		}
 		
-		if(Input.GetButton("replayBut2")){
+		if(Input.GetButtonDown("replayBut2")){
 			setReplayCameraPosition(2);
 			replayPreviousRecord(false);
 		}
 		
-		if(Input.GetButton("replayBut3")){
+		if(Input.GetButtonDown("replayBut3")){
 			setReplayCameraPosition(3);
 			replayPreviousRecord(false);
 		}
 		
-		if(Input.GetButton("replayBut4")){
+		if(Input.GetButtonDown("replayBut4")){
 			setReplayCameraPosition(4);
 			replayPreviousRecord(false);
 		}

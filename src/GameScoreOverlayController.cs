@@ -27,7 +27,7 @@ public class GameScoreOverlayController : MonoBehaviour {
 	}
 	
 	void OnGUI(){
-		if(!guiSkin)
+		if(guiSkin)
 			GUI.skin = guiSkin;
 			
 		if(gameGlobals.gGameExit || gameGlobals.gGameHelp || gameGlobals.gGamePaused){

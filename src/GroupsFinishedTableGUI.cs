@@ -197,8 +197,8 @@ public class GroupsFinishedTableGUI : MonoBehaviour {
 			fillTableTeamList(selectedGroupID);
 		}
 		
-		// The Jump button is read while held, so holding it triggers this on every GUI pass.
-		if(GUI.Button(new Rect(165,265,130,50),"",guiSkin.FindStyle("continue"))|| Input.GetButton("Jump")) {					
+		// Pressing the Jump button also goes on; one held from the match does not.
+		if(GUI.Button(new Rect(165,265,130,50),"",guiSkin.FindStyle("continue"))|| Input.GetButtonDown("Jump")) {					
 			if(isAmIEliminated){
 				// An eliminated player's championship is cleared before returning, so it cannot be
 				// continued.

@@ -177,8 +177,8 @@ public class JalderenAdsUtil : MonoBehaviour {
 						
 				} else {
 						
-					if (Input.GetMouseButton(0)) {
-						if (Input.mousePosition.y>Screen.height-64*gameGlobals.gScreenSize) 
+					if (Input.GetMouseButtonUp(0)) {
+						if (Input.mousePosition.y>64*gameGlobals.gScreenSize) 
 							Application.OpenURL(shockAdLink);
 						
 					}	

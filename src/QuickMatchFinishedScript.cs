@@ -42,8 +42,8 @@ public class QuickMatchFinishedScript : MonoBehaviour {
 		GUI.Label(new Rect(126,152,100,50),gameGlobals.gTeamList[gameGlobals.gMyTeamId].longName,guiSkin.FindStyle("arialbd16yellow"));
 		GUI.Label(new Rect(265,152,100,50),gameGlobals.gTeamList[gameGlobals.gOppTeamId].longName,guiSkin.FindStyle("arialbd16yellow"));
 		
-		// Jump is checked while held, so holding it from the match skips this screen at once.
-		if(GUI.Button(new Rect(165,265,130,50),"",guiSkin.FindStyle("continue"))|| Input.GetButton("Jump")) {
+		// Pressing Jump also goes on; one held from the match does not skip this screen.
+		if(GUI.Button(new Rect(165,265,130,50),"",guiSkin.FindStyle("continue"))|| Input.GetButtonDown("Jump")) {
 			Application.LoadLevel("StartMenu");
 			
 		}

@@ -22,6 +22,14 @@ public class ServicesTests
 			Play.Boot("splash", false);
 			Play.Wait(3.5f);
 			Assert.Equal("StartMenu", Play.Scene);
+
+			// in the web player a mouse click on the ad, held for five frames, opens the link once
+			Play.Boot("splash");
+			Play.Globals.targetPlatform = GameGlobals.WEBPLAYER;
+			Play.Wait(3.5f);
+			for (int i = 0; i < 5; i++) { Input.Click(480, 320); Host.Frames(1); }
+			Host.Frames(1);
+			Assert.Equal(1, Play.output.ToString().Split("OpenURL").Length - 1);
 		} finally {
 			Environment.SetEnvironmentVariable("http_proxy", null);
 			server.Stop();

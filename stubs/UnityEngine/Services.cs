@@ -24,7 +24,9 @@ namespace UnityEngine
 		/// <summary>Touches since the last physics step, which FixedUpdate reads once even on a frame without a step.</summary>
 		internal static readonly List<Touch> stepTouches = new List<Touch>();
 		internal static bool inFixedStep;
+		static readonly HashSet<string> lastButtons = new HashSet<string>();
 		static bool mouseDown;
+		static bool mouseWasDown;
 
 		/// <summary>Device tilt in g; it stays until the host sets another.</summary>
 		public static Vector3 acceleration;
@@ -37,6 +39,10 @@ namespace UnityEngine
 		public static int touchCount { get { return (inFixedStep ? stepTouches : touches).Count; } }
 		public static Touch GetTouch(int index) { return (inFixedStep ? stepTouches : touches)[index]; }
 		public static bool GetMouseButton(int button) { return mouseDown; }
+		/// <summary>Pressed this frame and not the last; a press on consecutive frames is held.</summary>
+		public static bool GetButtonDown(string buttonName) { return buttons.Contains(buttonName) && !lastButtons.Contains(buttonName); }
+		/// <summary>Down the last frame and not this one.</summary>
+		public static bool GetMouseButtonUp(int button) { return mouseWasDown && !mouseDown; }
 
 		public static void PressButton(string buttonName) { buttons.Add(buttonName); }
 		public static void PressKey(string name) { keys.Add(name); }
@@ -55,9 +61,12 @@ namespace UnityEngine
 
 		internal static void Clear()
 		{
+			lastButtons.Clear();
+			lastButtons.UnionWith(buttons);
 			buttons.Clear();
 			keys.Clear();
 			touches.Clear();
+			mouseWasDown = mouseDown;
 			mouseDown = false;
 			GUI.click = null;
 		}
