@@ -38,7 +38,6 @@ namespace UnityEngine
 		public static float GetAxis(string axisName) { return 0; }
 		public static int touchCount { get { return (inFixedStep ? stepTouches : touches).Count; } }
 		public static Touch GetTouch(int index) { return (inFixedStep ? stepTouches : touches)[index]; }
-		public static bool GetMouseButton(int button) { return mouseDown; }
 		/// <summary>Pressed this frame and not the last; a press on consecutive frames is held.</summary>
 		public static bool GetButtonDown(string buttonName) { return buttons.Contains(buttonName) && !lastButtons.Contains(buttonName); }
 		/// <summary>Down the last frame and not this one.</summary>
