@@ -40,8 +40,8 @@ public class JRouteCar : JCar
     }
 	
 	void controlAutoCar() {
-		float motor = 0.0f;
-		float steering = 0.0f;
+		float turn = 0.0f;
+		float throttle = 0.0f;
         bool brake = false;
 
         if (gameLogicControl.isToDriveCar) {
@@ -64,27 +64,26 @@ public class JRouteCar : JCar
             curSteerAngle = Mathf.Lerp (lowSpeedSteerAngle, highSpeedSteerAngle, curSpeed / highSpeed);
                         
             if (checkForActive == null || checkForActive.active) {
-                motor = 0.0f;
+                turn = 0.0f;
                 // negative for left, positive for right
                 if (Mathf.Abs(angleToTarget) > 1.4) {
                     if (angleToTarget > 0) {
-                        // Here motor carries the turn and grows with the angle: 90 degrees gives
-                        // 0.3 + 0.5 = 0.8.
-                        motor = 0.3f + 1 * Mathf.Abs(angleToTarget) / 180.0f;
+                        // The turn grows with the angle: 90 degrees gives 0.3 + 0.5 = 0.8.
+                        turn = 0.3f + 1 * Mathf.Abs(angleToTarget) / 180.0f;
                     }
                     else {
-                        motor = -0.3f - 1 * Mathf.Abs(angleToTarget) / 180.0f;
+                        turn = -0.3f - 1 * Mathf.Abs(angleToTarget) / 180.0f;
                     }
                 }
                 
-                // In this method steering carries throttle: 1 drives forward, -1 backs up when the
-                // target is more than 140 degrees away.
+                // Throttle 1 drives forward, -1 backs up when the target is more than 140 degrees
+                // away.
                 if (Mathf.Abs(angleToTarget) < 140) { //go forward
-                    steering = 1;
+                    throttle = 1;
                 }
                 else {
-                    steering = -1;
-                    motor = 1; //reverse toke back
+                    throttle = -1;
+                    turn = 1; //reverse toke back
                 }
                 
                 brake = false;
@@ -94,17 +93,17 @@ public class JRouteCar : JCar
                     brake = true;
                 }
                 if (Mathf.Abs(angleToTarget) > 2.4 && curSpeed > 130) {
-                    steering = 0;
+                    throttle = 0;
                 }
             }
             
-            if (automatic && CurrentGear == 1 && steering < 0) {
+            if (automatic && CurrentGear == 1 && throttle < 0) {
                 ShiftDown();
             }
-            else if (automatic && CurrentGear == 0 && steering > 0) {
+            else if (automatic && CurrentGear == 0 && throttle > 0) {
                 ShiftUp();
             }
-            else if (automatic && MotorRPM > shiftUpRPM  && steering > 0) {
+            else if (automatic && MotorRPM > shiftUpRPM  && throttle > 0) {
                 ShiftUp();
             }
             else if (automatic && MotorRPM < shiftDownRPM  && CurrentGear > 1) {
@@ -113,22 +112,22 @@ public class JRouteCar : JCar
             
             // Gear 0 is reverse here, so the throttle sign flips to keep -1 meaning backwards.
             if (automatic && CurrentGear == 0) {
-                steering = -steering;
+                throttle = -throttle;
             }
             
             if (brake) {
                 // Braking is expressed as full negative throttle.
-                steering = -1;
+                throttle = -1;
             }
         }
 
 		
-		HandleMotor (motor, steering);
+		HandleMotor (turn, throttle);
 	}
 	
 	void controlMyCar() {
-		float motor = 0.0f;
-		float steering = 0.0f;
+		float turn = 0.0f;
+		float throttle = 0.0f;
         
         bool brake = false;
 
@@ -140,10 +139,10 @@ public class JRouteCar : JCar
                     // Tilt sets the turn; doubling means half a g of sideways tilt already gives
                     // full lock, and the sign flips with landscape side so the same physical tilt
                     // turns the same way.
-                    motor = iPhoneInput.acceleration.x * 2;
+                    turn = iPhoneInput.acceleration.x * 2;
                 }
                 else {
-                    motor = -iPhoneInput.acceleration.x * 2;
+                    turn = -iPhoneInput.acceleration.x * 2;
                 } 
 
                 for (int i = 0; i < Input.touchCount; i++)
@@ -168,27 +167,27 @@ public class JRouteCar : JCar
                     }
                 }
 
-                steering = 0.0f;
+                throttle = 0.0f;
                 // Above 0.3 drives forward, below reverses; exactly 0.3 leaves throttle at zero.
                 if (normalizedSpeed > 0.3f)
                 {
-                    steering = 1;
+                    throttle = 1;
                 }
                 else if (normalizedSpeed < 0.3f)
                 {
-                    steering = -1;
+                    throttle = -1;
                 }
 			}
 
             // Unlike controlAutoCar, this uses >= 1, so reverse throttle shifts down from any
             // forward gear.
-            if (automatic && CurrentGear >= 1 && steering < 0) {
+            if (automatic && CurrentGear >= 1 && throttle < 0) {
                 ShiftDown();
             }
-            else if (automatic && CurrentGear == 0 && steering > 0) {
+            else if (automatic && CurrentGear == 0 && throttle > 0) {
                 ShiftUp();
             }
-            else if (automatic && MotorRPM > shiftUpRPM && steering > 0) {
+            else if (automatic && MotorRPM > shiftUpRPM && throttle > 0) {
                 ShiftUp();
             }
             else if (automatic && MotorRPM < shiftDownRPM && CurrentGear > 1) {
@@ -196,11 +195,11 @@ public class JRouteCar : JCar
             }
 
             if (automatic && CurrentGear == 0) {
-                steering = -steering;
+                throttle = -throttle;
             }
 
             if (brake) {
-                steering = -1f;
+                throttle = -1f;
             }
 		}
 
@@ -209,7 +208,7 @@ public class JRouteCar : JCar
 
         curSteerAngle = Mathf.Lerp(lowSpeedSteerAngle, highSpeedSteerAngle, curSpeed / highSpeed);
 		
-		HandleMotor (motor, steering);
+		HandleMotor (turn, throttle);
 	}
 	
     void updateRotationMeter() {
