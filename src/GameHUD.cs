@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -9,12 +8,12 @@ using UnityEngine;
 /// </summary>
 public class GameHUD : MonoBehaviour
 {
-	public UnityEngine.GUISkin guiSkin;
+	public GUISkin guiSkin;
 	
-	public UnityEngine.Texture2D textureGamePopup;
-	public UnityEngine.Texture2D textureHelp;
-	public UnityEngine.Texture2D textureReplay;
-	public UnityEngine.Texture2D textureReplayAlert;
+	public Texture2D textureGamePopup;
+	public Texture2D textureHelp;
+	public Texture2D textureReplay;
+	public Texture2D textureReplayAlert;
 	
 	/// <summary>
 	/// Timestamp in real seconds for the REPLAY blink. Start seeds it from Time.time.
@@ -33,9 +32,9 @@ public class GameHUD : MonoBehaviour
 	public string opp2Score = string.Empty;
 	public string opp3Score = string.Empty;
 	
-	public UnityEngine.Font counterFont;
+	public Font counterFont;
 	
-	public UnityEngine.Texture2D textureGameBackGround;
+	public Texture2D textureGameBackGround;
 	
 	public string gameTime = "0:00";
 	
@@ -47,18 +46,18 @@ public class GameHUD : MonoBehaviour
 	
 	public JCarPlayer myCarPlayer;
 	
-	public UnityEngine.Texture2D ballIsLeft;
-	public UnityEngine.Texture2D ballIsRight;
+	public Texture2D ballIsLeft;
+	public Texture2D ballIsRight;
 	
 	private JCarCameraController jCarCameraController;
 	private AdsUtil adsUtil;	
 	
-	public UnityEngine.GUITexture speedArrow;
+	public GUITexture speedArrow;
 	
-	public UnityEngine.Texture2D textureSettingsBack;
-	public UnityEngine.Texture2D disabledTexture;
+	public Texture2D textureSettingsBack;
+	public Texture2D disabledTexture;
 	
-	public UnityEngine.Texture2D textureInfoBack;
+	public Texture2D textureInfoBack;
 	
 	private GameScoreOverlayController gameScoreOverlayController;
 
@@ -69,8 +68,8 @@ public class GameHUD : MonoBehaviour
 	
 	private StoreGUI storeGUI;
 	
-	public UnityEngine.Texture2D textureSmashDisabled;
-	public UnityEngine.Texture2D textureNitroDisabled;
+	public Texture2D textureSmashDisabled;
+	public Texture2D textureNitroDisabled;
 	
 	private int adsYDelta = 18;
 	
@@ -86,8 +85,8 @@ public class GameHUD : MonoBehaviour
 	/// </summary>
 	void deneme()
 	{
-		timeleft -= UnityEngine.Time.deltaTime;
-        accum += UnityEngine.Time.timeScale/UnityEngine.Time.deltaTime;
+		timeleft -= Time.deltaTime;
+        accum += Time.timeScale/Time.deltaTime;
         ++frames;
      
         if( timeleft <= 0.0 )
@@ -104,7 +103,7 @@ public class GameHUD : MonoBehaviour
 	
 	void Start()
 	{
-		lastAlertPlayedTime = UnityEngine.Time.time;
+		lastAlertPlayedTime = Time.time;
 		
 		gameLogicControl = (GameLogicControl) FindObjectOfType ( typeof ( GameLogicControl ) );
 		gameGlobals = (GameGlobals) FindObjectOfType ( typeof ( GameGlobals ) );
@@ -174,10 +173,10 @@ public class GameHUD : MonoBehaviour
 		// to 1), and the arrow is 96*gScreenSize pixels tall, so y = 1 - 96*scale/Screen.height.
 		// With height 960 and scale 2 that is 1 - 192/960 = 0.8. Its pixelInset starts at y 0, so
 		// the arrow rises from there to the top edge.
-		float speedArrowY = 1f-(1f/(Screen.height*1f/(96*gameGlobals.gScreenSize)));
+		float speedArrowY = 1f-(1f/(Screen.height/(96*gameGlobals.gScreenSize)));
 		
 		speedArrow.pixelInset = new Rect(0, 0, 48*gameGlobals.gScreenSize, 96*gameGlobals.gScreenSize);
-		((GUITexture)speedArrow).transform.position = new Vector3(0, speedArrowY, 0);
+		speedArrow.transform.position = new Vector3(0, speedArrowY, 0);
 
 
 

@@ -112,7 +112,7 @@ public class GroupsFinishedTableGUI : MonoBehaviour {
                }
 			   
 			   targetGroupTemList[i].groupRank = rank;
-               tableTeamList[rank] = (TeamObject)targetGroupTemList[i];
+               tableTeamList[rank] = targetGroupTemList[i];
 		}
 		
 	}

@@ -479,7 +479,7 @@ public class JCarPlayer : MonoBehaviour {
 		if (myCarBallFrontKeeper.isBallMine) {
 			Vector3 gogo = transform.forward;
 			gogo.y = 0;
-			ball.AddForce(gogo*(float)(2870 + myHardDegree*50));
+			ball.AddForce(gogo*(2870 + myHardDegree*50));
 					return;
 		}
 		// Without the ball, the player's own shot turns into a ramming kick.
@@ -511,7 +511,7 @@ public class JCarPlayer : MonoBehaviour {
 				Vector3 gogo = transform.forward;
 				// A small upward part lifts the pass slightly, unlike the flat shot.
 				gogo.y=0.1f;
-				ball.AddForce(gogo*(float)(1590 +  myHardDegree*10));
+				ball.AddForce(gogo*(1590 +  myHardDegree*10));
 		}
 	}
 	/////// fire ball and smashball function stop ---------------------------------
@@ -569,23 +569,23 @@ public class JCarPlayer : MonoBehaviour {
 					// Score grows with the square of the victim's whole-unit speed, e.g. speed 3
 					// gives 4 * 4 * 510 = 8160, tripled for a super shot.
 					long myScoreAugment = 
-						((long)1 + (long) opponentPlayer1.transform.rigidbody.velocity.magnitude) * 
-						((long)1 + (long) opponentPlayer1.transform.rigidbody.velocity.magnitude) * (long)510;
+						(1 + (long) opponentPlayer1.transform.rigidbody.velocity.magnitude) * 
+						(1 + (long) opponentPlayer1.transform.rigidbody.velocity.magnitude) * 510;
 					if (isSuperShoot) {
-						myScoreAugment *= (long)3;
+						myScoreAugment *= 3;
 					}
 					gameGlobals.gCollisionScore += myScoreAugment; 
 					gameScoreOverlayController.setAndShowScore(myScoreAugment);
 				}
-			} else if (Vector3.Distance(opponentPlayer2.transform.position, controlPos) < (1.5f)) {//2 long
+			} else if (Vector3.Distance(opponentPlayer2.transform.position, controlPos) < 1.5f) {//2 long
 				opponentPlayer2.iAmKicked(transform.position, myHardDegree, isSuperShoot);
 				lastKickTime=Time.time;
 				if (isMyCar) {
 					long myScoreAugment =
-						((long)1 + (long) opponentPlayer2.transform.rigidbody.velocity.magnitude) * 
-						((long)1 + (long) opponentPlayer2.transform.rigidbody.velocity.magnitude) * (long)510;
+						(1 + (long) opponentPlayer2.transform.rigidbody.velocity.magnitude) * 
+						(1 + (long) opponentPlayer2.transform.rigidbody.velocity.magnitude) * 510;
 					if (isSuperShoot) {
-						myScoreAugment *= (long)3;
+						myScoreAugment *= 3;
 					}
 					gameGlobals.gCollisionScore += myScoreAugment;
 					gameScoreOverlayController.setAndShowScore(myScoreAugment);
@@ -604,9 +604,9 @@ public class JCarPlayer : MonoBehaviour {
 		if (!isSuper) {
 			// Pushes away from the kicker, with the force scaled by the kicker's difficulty and a
 			// radius of 15.
-			rigidbody.AddExplosionForce(900000+40000*(oppHardDegree), kickedPosition, 15.0F);
+			rigidbody.AddExplosionForce(900000+40000*oppHardDegree, kickedPosition, 15.0F);
 		}else{
-			rigidbody.AddExplosionForce(1100000+60000*(oppHardDegree), kickedPosition, 15.0F);
+			rigidbody.AddExplosionForce(1100000+60000*oppHardDegree, kickedPosition, 15.0F);
 		}
 		myCarBallFrontKeeper.iAmKicked (isSuper);
 	}

@@ -26,8 +26,8 @@ public class RotationMeterHUD : MonoBehaviour {
 	/// The rotation is not reset, so anything drawn after it in this OnGUI is rotated too.
 	/// </summary>
 	void DrawRotationMeterImage(Texture2D image){
-		GUIUtility.RotateAroundPivot((float)rotationMeterAngle,new Vector2(414,399));
-		GUI.Label (new Rect ((int)(414-image.width/2), (int)(399-image.height/2), image.width, image.height), image);
+		GUIUtility.RotateAroundPivot(rotationMeterAngle,new Vector2(414,399));
+		GUI.Label (new Rect (414-image.width/2, 399-image.height/2, image.width, image.height), image);
 	}
 	
 	/// <summary>
@@ -35,6 +35,6 @@ public class RotationMeterHUD : MonoBehaviour {
 	/// the real screen.
 	/// </summary>
 	void DrawImageBottomRightAligned(Texture2D image){
-		GUI.Label (new Rect ((int)(640-image.width), (int)(480-image.height), image.width, image.height), image);
+		GUI.Label (new Rect (640-image.width, 480-image.height, image.width, image.height), image);
 	}
 }

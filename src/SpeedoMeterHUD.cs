@@ -26,8 +26,8 @@ public class SpeedoMeterHUD : MonoBehaviour {
 	/// image is centred there.
 	/// </summary>
 	void DrawSpeedoMeterImage(Texture2D image){
-		GUIUtility.RotateAroundPivot((float)speedoMeterAngle,new Vector2(564,369));//546+18=564  351+18=369
-		GUI.Label (new Rect ((int)(564-image.width/2), (int)(369-image.height/2), image.width, image.height), image);
+		GUIUtility.RotateAroundPivot(speedoMeterAngle,new Vector2(564,369));//546+18=564  351+18=369
+		GUI.Label (new Rect (564-image.width/2, 369-image.height/2, image.width, image.height), image);
 		
 	}
 	
@@ -35,6 +35,6 @@ public class SpeedoMeterHUD : MonoBehaviour {
 	/// Uses the same fixed 640x480 bottom-right placement as the rotation meter.
 	/// </summary>
 	void DrawImageBottomRightAligned(Texture2D image){
-		GUI.Label (new Rect ((int)(640-image.width), (int)(480-image.height), image.width, image.height), image);
+		GUI.Label (new Rect (640-image.width, 480-image.height, image.width, image.height), image);
 	}
 }

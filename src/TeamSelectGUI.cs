@@ -98,7 +98,7 @@ public class TeamSelectGUI : MonoBehaviour {
 			guiSkin = (GUISkin)Resources.Load("500Skin4X",typeof(GUISkin));
 		}
 
-		adsUtil = (AdsUtil)(FindObjectOfType (typeof(AdsUtil)));
+		adsUtil = (AdsUtil)FindObjectOfType (typeof(AdsUtil));
 		// The interstitial is requested here so it has had time to load by the time a cup is
 		// chosen.
 		adsUtil.requestInterstitalInstant ();
@@ -146,7 +146,7 @@ public class TeamSelectGUI : MonoBehaviour {
 		GUI.DrawTexture(new Rect(Screen.width/2 + 10*gameGlobals.gScreenSize, Screen.height/2 - 170*gameGlobals.gScreenSize, 100*gameGlobals.gScreenSize, 300*gameGlobals.gScreenSize), realCupTexture);
 		GUI.DrawTexture(new Rect(Screen.width/2 + 130*gameGlobals.gScreenSize, Screen.height/2 - 170*gameGlobals.gScreenSize, 100*gameGlobals.gScreenSize, 300*gameGlobals.gScreenSize), fantasyCupTexture);
 
-		if( GUI.Button(new Rect(12*gameGlobals.gScreenSize, Screen.height-66*gameGlobals.gScreenSize,64*gameGlobals.gScreenSize,64*gameGlobals.gScreenSize),System.String.Empty,guiSkin.FindStyle("prev_button"))) {
+		if( GUI.Button(new Rect(12*gameGlobals.gScreenSize, Screen.height-66*gameGlobals.gScreenSize,64*gameGlobals.gScreenSize,64*gameGlobals.gScreenSize),string.Empty,guiSkin.FindStyle("prev_button"))) {
 			Application.LoadLevel("StartMenu");
 		}
 
@@ -156,21 +156,21 @@ public class TeamSelectGUI : MonoBehaviour {
 		{	
 			// Button presses are ignored once isLevelLoading is set, so a second cup can't
 			// overwrite gQuickMatchType while the coroutine is still waiting on the ad.
-			if (GUI.Button (new Rect (Screen.width / 2 - 230 * gameGlobals.gScreenSize, Screen.height / 2 - 170 * gameGlobals.gScreenSize, 100 * gameGlobals.gScreenSize, 300 * gameGlobals.gScreenSize), System.String.Empty, guiSkin.FindStyle ("none")) && !isLevelLoading) {
+			if (GUI.Button (new Rect (Screen.width / 2 - 230 * gameGlobals.gScreenSize, Screen.height / 2 - 170 * gameGlobals.gScreenSize, 100 * gameGlobals.gScreenSize, 300 * gameGlobals.gScreenSize), string.Empty, guiSkin.FindStyle ("none")) && !isLevelLoading) {
 				gameGlobals.gQuickMatchType = 0; // beginners
 				gameGlobals.gIsToKeepBallInFront = true;
 				loadGameScene();
 
 			}
 
-			if (GUI.Button (new Rect (Screen.width / 2 - 110 * gameGlobals.gScreenSize, Screen.height / 2 - 170 * gameGlobals.gScreenSize, 100 * gameGlobals.gScreenSize, 300 * gameGlobals.gScreenSize), System.String.Empty, guiSkin.FindStyle ("none")) && !isLevelLoading) {
+			if (GUI.Button (new Rect (Screen.width / 2 - 110 * gameGlobals.gScreenSize, Screen.height / 2 - 170 * gameGlobals.gScreenSize, 100 * gameGlobals.gScreenSize, 300 * gameGlobals.gScreenSize), string.Empty, guiSkin.FindStyle ("none")) && !isLevelLoading) {
 				gameGlobals.gQuickMatchType = 1; // magneto
 				gameGlobals.gIsToKeepBallInFront = true;
 				loadGameScene();
 			}
 
 
-			if (GUI.Button (new Rect (Screen.width / 2 + 10 * gameGlobals.gScreenSize, Screen.height / 2 - 170 * gameGlobals.gScreenSize, 100 * gameGlobals.gScreenSize, 300 * gameGlobals.gScreenSize), System.String.Empty, guiSkin.FindStyle ("none")) && !isLevelLoading) {
+			if (GUI.Button (new Rect (Screen.width / 2 + 10 * gameGlobals.gScreenSize, Screen.height / 2 - 170 * gameGlobals.gScreenSize, 100 * gameGlobals.gScreenSize, 300 * gameGlobals.gScreenSize), string.Empty, guiSkin.FindStyle ("none")) && !isLevelLoading) {
 				gameGlobals.gQuickMatchType = 2; // real
 				gameGlobals.gIsToKeepBallInFront = false;
 				loadGameScene();
@@ -179,7 +179,7 @@ public class TeamSelectGUI : MonoBehaviour {
 			// Without the unlock the fantasy texture is still drawn, but no button covers it, so
 			// tapping it does nothing.
 			if (gameGlobals.gIsFantasyCupUnlocked) {
-				if (GUI.Button (new Rect (Screen.width / 2 + 130 * gameGlobals.gScreenSize, Screen.height / 2 - 170 * gameGlobals.gScreenSize, 100 * gameGlobals.gScreenSize, 300 * gameGlobals.gScreenSize), System.String.Empty, guiSkin.FindStyle ("none")) && !isLevelLoading) {
+				if (GUI.Button (new Rect (Screen.width / 2 + 130 * gameGlobals.gScreenSize, Screen.height / 2 - 170 * gameGlobals.gScreenSize, 100 * gameGlobals.gScreenSize, 300 * gameGlobals.gScreenSize), string.Empty, guiSkin.FindStyle ("none")) && !isLevelLoading) {
 					gameGlobals.gQuickMatchType = 3; // fantasty
 					gameGlobals.gIsToKeepBallInFront = true;
 					loadGameScene();
@@ -281,7 +281,7 @@ public class TeamSelectGUI : MonoBehaviour {
 			GUI.DrawTexture(new Rect(startPointX+3*gameGlobals.gScreenSize+from*117*gameGlobals.gScreenSize,startPointY + 1 * gameGlobals.gScreenSize+teamButtonSizeY+teamButtonSizeX*top,32*gameGlobals.gScreenSize, 22*gameGlobals.gScreenSize),gameGlobals.smallFlagtextures[i]);
 			GUI.Label(new Rect(startPointX+3*gameGlobals.gScreenSize+from*117*gameGlobals.gScreenSize+34*gameGlobals.gScreenSize,startPointY + teamButtonSizeY+teamButtonSizeX*top+3*gameGlobals.gScreenSize,105*gameGlobals.gScreenSize, 18*gameGlobals.gScreenSize),gameGlobals.gTeamList[i].longName,guiSkin.FindStyle("CarterOne12"));
 
-			if( GUI.Button (new Rect(startPointX+3*gameGlobals.gScreenSize+from*117*gameGlobals.gScreenSize,startPointY + teamButtonSizeY+teamButtonSizeX*top+-1*gameGlobals.gScreenSize,105*gameGlobals.gScreenSize, 26*gameGlobals.gScreenSize),System.String.Empty,guiSkin.FindStyle("CarterBut16")) ) 
+			if( GUI.Button (new Rect(startPointX+3*gameGlobals.gScreenSize+from*117*gameGlobals.gScreenSize,startPointY + teamButtonSizeY+teamButtonSizeX*top+-1*gameGlobals.gScreenSize,105*gameGlobals.gScreenSize, 26*gameGlobals.gScreenSize),string.Empty,guiSkin.FindStyle("CarterBut16")) ) 
 			{
 				selectTeam(i);
 
@@ -302,14 +302,14 @@ public class TeamSelectGUI : MonoBehaviour {
 		}
 		
 		// back button
-		if( GUI.Button(new Rect(12*gameGlobals.gScreenSize, Screen.height-66*gameGlobals.gScreenSize,64*gameGlobals.gScreenSize,64*gameGlobals.gScreenSize),System.String.Empty,guiSkin.FindStyle("prev_button"))) {
+		if( GUI.Button(new Rect(12*gameGlobals.gScreenSize, Screen.height-66*gameGlobals.gScreenSize,64*gameGlobals.gScreenSize,64*gameGlobals.gScreenSize),string.Empty,guiSkin.FindStyle("prev_button"))) {
 			Application.LoadLevel("StartMenu");
 		}
 		
 		// next button
 		if( isAppLoadAnotherLevel )
 		{
-			if( GUI.Button(new Rect(133*gameGlobals.gScreenSize,Screen.height-66*gameGlobals.gScreenSize,64*gameGlobals.gScreenSize,64*gameGlobals.gScreenSize),System.String.Empty,guiSkin.FindStyle("forward_but"))) {
+			if( GUI.Button(new Rect(133*gameGlobals.gScreenSize,Screen.height-66*gameGlobals.gScreenSize,64*gameGlobals.gScreenSize,64*gameGlobals.gScreenSize),string.Empty,guiSkin.FindStyle("forward_but"))) {
 				if( gameGlobals.gGameType == 1 ) {
 					Application.LoadLevel(appLoadWhichLevel);
 				} else {
