@@ -16,8 +16,7 @@ public class CameraForwardRotater : MonoBehaviour {
 		if(gameGlobals.carCameraPosition==3) { // side outside car and top button
 			if(!outsideYanCam) {
 				outsideYanCam = true;
-				var resetRotation = Quaternion.Euler (0,0,0);
-				transform.localRotation = resetRotation;
+				transform.localRotation = Quaternion.Euler (0,0,0);
 			}
 			return;
 		}
@@ -39,8 +38,7 @@ public class CameraForwardRotater : MonoBehaviour {
 			angleDelta-=2.5f*Time.deltaTime*(angleDelta-inputY);
 		}
 		
-		var targetRotation = Quaternion.Euler (0,0,angleDelta);
-		transform.localRotation = targetRotation;
+		transform.localRotation = Quaternion.Euler (0,0,angleDelta);
 	}
 	
 }

@@ -8,8 +8,7 @@ public class JDavsanKacPoint : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		MeshRenderer Rend =  (MeshRenderer)GetComponent(typeof(MeshRenderer));
-		Rend.enabled = false;
+		((MeshRenderer)GetComponent(typeof(MeshRenderer))).enabled = false;
 	}
 	
 	// Update is called once per frame
