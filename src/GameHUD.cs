@@ -38,7 +38,7 @@ public class GameHUD : MonoBehaviour
 	
 	public string gameTime = "0:00";
 	
-	private string ffpss = "eeee";
+	private string frameRateText = "eeee";
 	private float updateInterval = 0.5F;
 	private float accum; 
 	private float frames ;     
@@ -83,7 +83,7 @@ public class GameHUD : MonoBehaviour
 	/// example, 30 frames at 1/60 s each give accum 1800 and frames 30, so the result is 60. The
 	/// timeScale factor makes the value 0 while paused.
 	/// </summary>
-	void deneme()
+	void updateFrameRate()
 	{
 		timeleft -= Time.deltaTime;
         accum += Time.timeScale/Time.deltaTime;
@@ -91,7 +91,7 @@ public class GameHUD : MonoBehaviour
      
         if( timeleft <= 0.0 )
         {
-            ffpss = "" + (accum/frames);
+            frameRateText = "" + (accum/frames);
             timeleft = updateInterval;
             accum = 0.0F;
             frames = 0F;

@@ -29,9 +29,9 @@ public class GroupsFinishedTableGUI : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// This variant fills the table unsorted and is not called in the shown code.
+	/// This variant fills the table unsorted; nothing calls it.
 	/// </summary>
-	void fillTableTeamListss(int groupId){
+	void fillTableTeamListUnsorted(int groupId){
 		
 		//get the team in the target group. This is for fetching all teams.
 		//then filter target group teams out of the all team list into the left over list.

@@ -69,7 +69,7 @@ public class JCarPlayer : MonoBehaviour {
 		totalSahaDistance = Vector3.Distance (opponentKale.transform.position, myKale.transform.position);
 		randomShootAngleDecreaser = 0;
 		// Dating the change now means the first random shot-angle value waits about 10 seconds.
-		randomShootAngleDecreasedime = Time.time;
+		randomShootAngleDecreaserTime = Time.time;
 		shootDistancePercentage = 10;
 		// Set 5 seconds ahead, so the first recompute happens about 10 seconds in and 10 is used
 		// until then.
@@ -77,15 +77,15 @@ public class JCarPlayer : MonoBehaviour {
 	}
 
 	private float randomShootAngleDecreaser;
-	private float randomShootAngleDecreasedime;
+	private float randomShootAngleDecreaserTime;
 
 	/// <summary>
 	/// Every 10 seconds picks a value in 0..15 that narrows the shooting cone.
 	/// </summary>
 	void randomShootAngleChanger(){
-		if (Time.time - randomShootAngleDecreasedime > 10) {
+		if (Time.time - randomShootAngleDecreaserTime > 10) {
 			randomShootAngleDecreaser = Random.value*15;
-			randomShootAngleDecreasedime = Time.time;
+			randomShootAngleDecreaserTime = Time.time;
 		}
 	}
 
